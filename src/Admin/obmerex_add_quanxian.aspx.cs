@@ -1,0 +1,27 @@
+using System;
+using System.Data;
+using System.Configuration;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using System.Data.SqlClient;
+public partial class obmerex_add_quanxian : System.Web.UI.Page
+{
+    SqlConnection conn = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["ConnectionString"].ConnectionString);
+    public string zhiweiming;
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        
+            String sql = "select obmerex_yuangongzhiwei_yuangongzhiwei from dbo.obmerex_Tyuangongzhiwei where obmerex_yuangongzhiwei_bianhao in(SELECT MAX(obmerex_yuangongzhiwei_bianhao) AS id FROM dbo.obmerex_Tyuangongzhiwei GROUP BY obmerex_yuangongzhiwei_yuangongzhiwei)";
+            SqlDataAdapter selectcmd = new SqlDataAdapter(sql,conn);
+            DataSet dataset = new DataSet();
+            selectcmd.Fill(dataset);
+            for (int i = 0; i <= dataset.Tables[0].Rows.Count - 1; i++)
+            {
+                this.zhiweiming = this.zhiweiming + "<option value="+dataset.Tables[0].Rows[i][0]+">" + dataset.Tables[0].Rows[i][0] + "</option>";
+            }
+    }
+}

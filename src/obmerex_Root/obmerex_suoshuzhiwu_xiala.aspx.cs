@@ -1,0 +1,37 @@
+using System;
+using System.Configuration;
+using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+
+public partial class obmerex_suoshuzhiwu_xiala : System.Web.UI.Page
+{
+    SqlConnection conn = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["ConnectionString"].ConnectionString);
+    public string sel_zhiwu;
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        string sql_1 = "select obmerex_bumenxinxi_bumen from dbo.obmerex_Tbumenxinxi where obmerex_bumenxinxi_bianhao=@bumenbianhao";
+        SqlDataAdapter sda_1 = new SqlDataAdapter(sql_1, conn);
+        sda_1.SelectCommand.Parameters.AddWithValue("@bumenbianhao", Request["suoshubumenbianhao"] ?? "");
+        DataSet ds_1 = new DataSet();
+        sda_1.Fill(ds_1);
+        if (ds_1.Tables[0].Rows.Count != 0)
+        {
+            string sql_2 = "select obmerex_yuangongzhiwei_bianhao,obmerex_yuangongzhiwei_yuangongzhiwei from dbo.obmerex_Tyuangongzhiwei where obmerex_yuangongzhiwei_suozaibumen=@bumen";
+            SqlDataAdapter sda_2 = new SqlDataAdapter(sql_2, conn);
+            sda_2.SelectCommand.Parameters.AddWithValue("@bumen", ds_1.Tables[0].Rows[0][0].ToString());
+            DataSet ds_2 = new DataSet();
+            sda_2.Fill(ds_2);
+            for (int i = 0; i <= ds_2.Tables[0].Rows.Count - 1; i++)
+            {
+                sel_zhiwu += "<option value='" + ds_2.Tables[0].Rows[i][0].ToString() + "'>" + ds_2.Tables[0].Rows[i][1].ToString() + "</option>";
+            }
+        }
+    }
+}
