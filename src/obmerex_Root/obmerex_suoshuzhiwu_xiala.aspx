@@ -1,0 +1,2 @@
+<%@ Page Language="C#" Inherits="obmerex_suoshuzhiwu_xiala" %>
+<%=sel_zhiwu %>
