@@ -87,7 +87,10 @@ case "${1:-}" in
     stop
     trap stop EXIT
     start fresh
-    SITE_URL="http://127.0.0.1:$web_port" SITE_DB="$run/obmerex.db" dotnet test tests -nologo
+    status=0
+    SITE_URL="http://127.0.0.1:$web_port" SITE_DB="$run/obmerex.db" dotnet test tests -nologo 2>&1 | tee "$run/test.log" || status=$?
+    sed -n 's/.*Failed: *\([0-9]*\), Passed: *\([0-9]*\).*/tests: \2 passed, \1 failed/p' "$run/test.log" | tail -1
+    exit $status
     ;;
   *) echo "usage: $0 start|stop|test" >&2; exit 2 ;;
 esac
