@@ -20,7 +20,7 @@ CREATE TABLE dbo.obmerex_Tyuangongxinxi (
 );
 CREATE TABLE dbo.obmerex_Tyonghu (
     obmerex_yonghu_yuangongbianhao NVARCHAR(50) NOT NULL,
-    obmerex_yonghu_mima NVARCHAR(50) NOT NULL
+    obmerex_yonghu_mima NVARCHAR(100) NOT NULL
 );
 CREATE TABLE dbo.obmerex_Tquanxian (
     obmerex_quanxian_bianhao INT IDENTITY(1,1) PRIMARY KEY,

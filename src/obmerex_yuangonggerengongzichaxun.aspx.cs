@@ -24,9 +24,14 @@ public partial class obmerex_yuangonggerengongzichaxun : System.Web.UI.Page
         //获取用户权限
         string sql1 = @"select obmerex_yuangongxinxi_zhiwei,obmerex_yuangongxinxi_bumen from dbo.obmerex_Tyuangongxinxi where obmerex_yuangongxinxi_yuangongbianhao=@zhigongbianhao";
         SqlDataAdapter adapter1 = new SqlDataAdapter(sql1, conn);
-        adapter1.SelectCommand.Parameters.AddWithValue("@zhigongbianhao", Request.Cookies["zhigongbianhao"].Value);
+        adapter1.SelectCommand.Parameters.AddWithValue("@zhigongbianhao", User.Identity.Name);
         DataSet ds1 = new DataSet();
         adapter1.Fill(ds1);
+        if (ds1.Tables[0].Rows.Count == 0)
+        {
+            yuangonglishigongzi = "抱歉，暂无数据";
+            return;
+        }
         string sql2 = @"select obmerex_quanxian_dengji from dbo.obmerex_Tquanxian where obmerex_quanxian_yuangongzhiwei=@zhiwei";
         SqlDataAdapter adapter2 = new SqlDataAdapter(sql2, conn);
         adapter2.SelectCommand.Parameters.AddWithValue("@zhiwei", ds1.Tables[0].Rows[0][0].ToString());
@@ -117,7 +122,7 @@ public partial class obmerex_yuangonggerengongzichaxun : System.Web.UI.Page
                 {
                     this.yuangonglishigongzi = this.yuangonglishigongzi + "<tr><td>" + ds11.Tables[0].Rows[i][0].ToString()
                         + "</td><td>" + ds11.Tables[0].Rows[i][1].ToString()
-                        + "</td><td>" + ds11.Tables[0].Rows[i][2].ToString()
+                        + "</td><td>" + HttpUtility.HtmlEncode(ds11.Tables[0].Rows[i][2].ToString())
                         + "</td><td>" + ds11.Tables[0].Rows[i][3].ToString()
                         + "</td><td>" + ds11.Tables[0].Rows[i][4].ToString()
                         + "</td><td>" + ds11.Tables[0].Rows[i][5].ToString()
@@ -231,7 +236,7 @@ public partial class obmerex_yuangonggerengongzichaxun : System.Web.UI.Page
                 {
                     this.yuangonglishigongzi = this.yuangonglishigongzi + "<tr><td>" + ds11.Tables[0].Rows[i][0].ToString()
                         + "</td><td>" + ds11.Tables[0].Rows[i][1].ToString()
-                        + "</td><td>" + ds11.Tables[0].Rows[i][2].ToString()
+                        + "</td><td>" + HttpUtility.HtmlEncode(ds11.Tables[0].Rows[i][2].ToString())
                         + "</td><td>" + ds11.Tables[0].Rows[i][3].ToString()
                         + "</td><td>" + ds11.Tables[0].Rows[i][4].ToString()
                         + "</td><td>" + ds11.Tables[0].Rows[i][5].ToString()
@@ -265,7 +270,7 @@ public partial class obmerex_yuangonggerengongzichaxun : System.Web.UI.Page
             //获得本人已发放的工资信息
             string sql = @"SELECT obmerex_gongzitongji_bianhao,obmerex_gongzitongji_shijian,obmerex_gongzitongji_yuangongbianhao,obmerex_gongzitongji_jibengongzi,obmerex_gongzitongji_gangweigongzi,obmerex_gongzitongji_xinjigongzi,obmerex_gongzitongji_weizhuanjiangjin,obmerex_gongzitongji_gezhongbutie,obmerex_gongzitongji_linshibutie,obmerex_gongzitongji_sanxiangbutie,obmerex_gongzitongji_zhishifenzibutie,obmerex_gongzitongji_huibu,obmerex_gongzitongji_jiaotongfei,obmerex_gongzitongji_bianyuandiqujintie,obmerex_gongzitongji_fuweifei,obmerex_gongzitongji_banzhurenjintie,obmerex_gongzitongji_dushengzifei,obmerex_gongzitongji_jierijiangjin,obmerex_gongzitongji_ticheng,obmerex_gongzitongji_fangzu,obmerex_gongzitongji_shiyebaoxiang,obmerex_gongzitongji_yiliaobaoxiang,obmerex_gongzitongji_suodesui,obmerex_gongzitongji_heji,obmerex_gongzitongji_bumenjinglishenhe,obmerex_gongzitongji_zongjinglishenhe FROM obmerex_Tgongzitongji where obmerex_gongzitongji_yuangongbianhao=@zhigongbianhao and obmerex_gongzitongji_shifoufafang='是'";
             SqlDataAdapter adapter = new SqlDataAdapter(sql, conn);
-            adapter.SelectCommand.Parameters.AddWithValue("@zhigongbianhao", Request.Cookies["zhigongbianhao"].Value);
+            adapter.SelectCommand.Parameters.AddWithValue("@zhigongbianhao", User.Identity.Name);
             DataSet ds = new DataSet();
             adapter.Fill(ds);
 
@@ -335,7 +340,7 @@ public partial class obmerex_yuangonggerengongzichaxun : System.Web.UI.Page
 
                 string sql11 = "SELECT TOP 10 obmerex_gongzitongji_bianhao,obmerex_gongzitongji_shijian,obmerex_gongzitongji_yuangongbianhao,obmerex_gongzitongji_jibengongzi,obmerex_gongzitongji_gangweigongzi,obmerex_gongzitongji_xinjigongzi,obmerex_gongzitongji_weizhuanjiangjin,obmerex_gongzitongji_gezhongbutie,obmerex_gongzitongji_linshibutie,obmerex_gongzitongji_sanxiangbutie,obmerex_gongzitongji_zhishifenzibutie,obmerex_gongzitongji_huibu,obmerex_gongzitongji_jiaotongfei,obmerex_gongzitongji_bianyuandiqujintie,obmerex_gongzitongji_fuweifei,obmerex_gongzitongji_banzhurenjintie,obmerex_gongzitongji_dushengzifei,obmerex_gongzitongji_jierijiangjin,obmerex_gongzitongji_ticheng,obmerex_gongzitongji_fangzu,obmerex_gongzitongji_shiyebaoxiang,obmerex_gongzitongji_yiliaobaoxiang,obmerex_gongzitongji_suodesui,obmerex_gongzitongji_heji FROM dbo.obmerex_Tgongzitongji WHERE obmerex_gongzitongji_yuangongbianhao=@zhigongbianhao and obmerex_gongzitongji_shifoufafang='是' and obmerex_gongzitongji_bianhao >=(SELECT ISNULL(MAX(obmerex_gongzitongji_bianhao),0) FROM (SELECT TOP " + ye + " obmerex_gongzitongji_bianhao,obmerex_gongzitongji_shijian,obmerex_gongzitongji_yuangongbianhao,obmerex_gongzitongji_jibengongzi,obmerex_gongzitongji_gangweigongzi,obmerex_gongzitongji_xinjigongzi,obmerex_gongzitongji_weizhuanjiangjin,obmerex_gongzitongji_gezhongbutie,obmerex_gongzitongji_linshibutie,obmerex_gongzitongji_sanxiangbutie,obmerex_gongzitongji_zhishifenzibutie,obmerex_gongzitongji_huibu,obmerex_gongzitongji_jiaotongfei,obmerex_gongzitongji_bianyuandiqujintie,obmerex_gongzitongji_fuweifei,obmerex_gongzitongji_banzhurenjintie,obmerex_gongzitongji_dushengzifei,obmerex_gongzitongji_jierijiangjin,obmerex_gongzitongji_ticheng,obmerex_gongzitongji_fangzu,obmerex_gongzitongji_shiyebaoxiang,obmerex_gongzitongji_yiliaobaoxiang,obmerex_gongzitongji_suodesui,obmerex_gongzitongji_heji FROM dbo.obmerex_Tgongzitongji WHERE obmerex_gongzitongji_yuangongbianhao=@zhigongbianhao and obmerex_gongzitongji_shifoufafang='是' ORDER BY obmerex_gongzitongji_bianhao) obmerex_gongzitongji_bianhao)ORDER BY obmerex_gongzitongji_bianhao";
                 SqlDataAdapter adapter11 = new SqlDataAdapter(sql11, conn);
-                adapter11.SelectCommand.Parameters.AddWithValue("@zhigongbianhao", Request.Cookies["zhigongbianhao"].Value);
+                adapter11.SelectCommand.Parameters.AddWithValue("@zhigongbianhao", User.Identity.Name);
                 DataSet ds11 = new DataSet();
                 adapter11.Fill(ds11);
 
@@ -343,7 +348,7 @@ public partial class obmerex_yuangonggerengongzichaxun : System.Web.UI.Page
                 {
                     this.yuangonglishigongzi = this.yuangonglishigongzi + "<tr><td>" + ds11.Tables[0].Rows[i][0].ToString()
                         + "</td><td>" + ds11.Tables[0].Rows[i][1].ToString()
-                        + "</td><td>" + ds11.Tables[0].Rows[i][2].ToString()
+                        + "</td><td>" + HttpUtility.HtmlEncode(ds11.Tables[0].Rows[i][2].ToString())
                         + "</td><td>" + ds11.Tables[0].Rows[i][3].ToString()
                         + "</td><td>" + ds11.Tables[0].Rows[i][4].ToString()
                         + "</td><td>" + ds11.Tables[0].Rows[i][5].ToString()

@@ -22,9 +22,14 @@ public partial class obmerex_yuangongweilinggongzichaxun : System.Web.UI.Page
     {
         string fenyou = "select obmerex_yuangongxinxi_zhiwei,obmerex_yuangongxinxi_bumen from dbo.obmerex_Tyuangongxinxi where obmerex_yuangongxinxi_yuangongbianhao=@yuangongbianhao";
         SqlDataAdapter adapterq = new SqlDataAdapter(fenyou, conn);
-        adapterq.SelectCommand.Parameters.AddWithValue("@yuangongbianhao", Request.Cookies["zhigongbianhao"].Value);
+        adapterq.SelectCommand.Parameters.AddWithValue("@yuangongbianhao", User.Identity.Name);
         DataSet dsq = new DataSet();
         adapterq.Fill(dsq);
+        if (dsq.Tables[0].Rows.Count == 0)
+        {
+            yuangongweilinggongzi = "抱歉，暂无数据";
+            return;
+        }
 
         string yonghu = "select obmerex_quanxian_dengji from dbo.obmerex_Tquanxian where obmerex_quanxian_yuangongzhiwei=@zhiwei";
         SqlDataAdapter adapter = new SqlDataAdapter(yonghu, conn);
@@ -97,7 +102,7 @@ public partial class obmerex_yuangongweilinggongzichaxun : System.Web.UI.Page
 
                 this.yuangongweilinggongzi += "<tr><td>"+ daysetselect1.Tables[0].Rows[i][0].ToString() + "</td>" + 
                     "<td>" + daysetselect1.Tables[0].Rows[i][1].ToString() + "</td>" +
-                    "<td>" + daysetselect1.Tables[0].Rows[i][2].ToString() + "</td>" +
+                    "<td>" + HttpUtility.HtmlEncode(daysetselect1.Tables[0].Rows[i][2].ToString()) + "</td>" +
                     "<td>" + daysetselect1.Tables[0].Rows[i][3].ToString() + "</td>" +
                     "<td>" + daysetselect1.Tables[0].Rows[i][4].ToString() + "</td>" +
                     "<td>" + daysetselect1.Tables[0].Rows[i][5].ToString() + "</td>" +
@@ -190,7 +195,7 @@ public partial class obmerex_yuangongweilinggongzichaxun : System.Web.UI.Page
 
                 this.yuangongweilinggongzi += "<tr><td>" + daysetselect1.Tables[0].Rows[i][0].ToString() + "</td>" +
                     "<td>" + daysetselect1.Tables[0].Rows[i][1].ToString() + "</td>" +
-                    "<td>" + daysetselect1.Tables[0].Rows[i][2].ToString() + "</td>" +
+                    "<td>" + HttpUtility.HtmlEncode(daysetselect1.Tables[0].Rows[i][2].ToString()) + "</td>" +
                     "<td>" + daysetselect1.Tables[0].Rows[i][3].ToString() + "</td>" +
                     "<td>" + daysetselect1.Tables[0].Rows[i][4].ToString() + "</td>" +
                     "<td>" + daysetselect1.Tables[0].Rows[i][5].ToString() + "</td>" +
@@ -223,7 +228,7 @@ public partial class obmerex_yuangongweilinggongzichaxun : System.Web.UI.Page
             int ye = short.Parse(Request["yeshu"].ToString());
             string shangpinku = "SELECT obmerex_gongzitongji_bianhao,obmerex_gongzitongji_shijian,obmerex_gongzitongji_yuangongbianhao,obmerex_gongzitongji_jibengongzi,obmerex_gongzitongji_gangweigongzi,obmerex_gongzitongji_xinjigongzi,obmerex_gongzitongji_weizhuanjiangjin,obmerex_gongzitongji_gezhongbutie,obmerex_gongzitongji_linshibutie,obmerex_gongzitongji_sanxiangbutie,obmerex_gongzitongji_zhishifenzibutie,obmerex_gongzitongji_huibu,obmerex_gongzitongji_jiaotongfei,obmerex_gongzitongji_bianyuandiqujintie,obmerex_gongzitongji_fuweifei,obmerex_gongzitongji_banzhurenjintie,obmerex_gongzitongji_dushengzifei,obmerex_gongzitongji_jierijiangjin,obmerex_gongzitongji_ticheng,obmerex_gongzitongji_fangzu,obmerex_gongzitongji_shiyebaoxiang,obmerex_gongzitongji_yiliaobaoxiang,obmerex_gongzitongji_suodesui,obmerex_gongzitongji_heji,obmerex_gongzitongji_bumenjinglishenhe,obmerex_gongzitongji_zongjinglishenhe FROM obmerex_Tgongzitongji where obmerex_gongzitongji_yuangongbianhao=@yuangongbianhao and obmerex_gongzitongji_shifoufafang='否'";
             SqlDataAdapter adapteryhg = new SqlDataAdapter(shangpinku, conn);
-            adapteryhg.SelectCommand.Parameters.AddWithValue("@yuangongbianhao", Request.Cookies["zhigongbianhao"].Value);
+            adapteryhg.SelectCommand.Parameters.AddWithValue("@yuangongbianhao", User.Identity.Name);
 
             DataSet daysetyhg = new DataSet();
             adapteryhg.Fill(daysetyhg);
@@ -273,7 +278,7 @@ public partial class obmerex_yuangongweilinggongzichaxun : System.Web.UI.Page
 
             string sel = "SELECT TOP 10 obmerex_gongzitongji_bianhao,obmerex_gongzitongji_shijian,obmerex_gongzitongji_yuangongbianhao,obmerex_gongzitongji_jibengongzi,obmerex_gongzitongji_gangweigongzi,obmerex_gongzitongji_xinjigongzi,obmerex_gongzitongji_weizhuanjiangjin,obmerex_gongzitongji_gezhongbutie,obmerex_gongzitongji_linshibutie,obmerex_gongzitongji_sanxiangbutie,obmerex_gongzitongji_zhishifenzibutie,obmerex_gongzitongji_huibu,obmerex_gongzitongji_jiaotongfei,obmerex_gongzitongji_bianyuandiqujintie,obmerex_gongzitongji_fuweifei,obmerex_gongzitongji_banzhurenjintie,obmerex_gongzitongji_dushengzifei,obmerex_gongzitongji_jierijiangjin,obmerex_gongzitongji_ticheng,obmerex_gongzitongji_fangzu,obmerex_gongzitongji_shiyebaoxiang,obmerex_gongzitongji_yiliaobaoxiang,obmerex_gongzitongji_suodesui,obmerex_gongzitongji_heji FROM dbo.obmerex_Tgongzitongji WHERE obmerex_gongzitongji_yuangongbianhao=@yuangongbianhao and obmerex_gongzitongji_shifoufafang='否' and obmerex_gongzitongji_bianhao >=(SELECT ISNULL(MAX(obmerex_gongzitongji_bianhao),0) FROM (SELECT TOP " + one + " obmerex_gongzitongji_bianhao,obmerex_gongzitongji_shijian,obmerex_gongzitongji_yuangongbianhao,obmerex_gongzitongji_jibengongzi,obmerex_gongzitongji_gangweigongzi,obmerex_gongzitongji_xinjigongzi,obmerex_gongzitongji_weizhuanjiangjin,obmerex_gongzitongji_gezhongbutie,obmerex_gongzitongji_linshibutie,obmerex_gongzitongji_sanxiangbutie,obmerex_gongzitongji_zhishifenzibutie,obmerex_gongzitongji_huibu,obmerex_gongzitongji_jiaotongfei,obmerex_gongzitongji_bianyuandiqujintie,obmerex_gongzitongji_fuweifei,obmerex_gongzitongji_banzhurenjintie,obmerex_gongzitongji_dushengzifei,obmerex_gongzitongji_jierijiangjin,obmerex_gongzitongji_ticheng,obmerex_gongzitongji_fangzu,obmerex_gongzitongji_shiyebaoxiang,obmerex_gongzitongji_yiliaobaoxiang,obmerex_gongzitongji_suodesui,obmerex_gongzitongji_heji FROM dbo.obmerex_Tgongzitongji WHERE obmerex_gongzitongji_yuangongbianhao=@yuangongbianhao and obmerex_gongzitongji_shifoufafang='否' ORDER BY obmerex_gongzitongji_bianhao) obmerex_gongzitongji_bianhao)ORDER BY obmerex_gongzitongji_bianhao";
             SqlDataAdapter adapter1 = new SqlDataAdapter(sel, conn);
-            adapter1.SelectCommand.Parameters.AddWithValue("@yuangongbianhao", Request.Cookies["zhigongbianhao"].Value);
+            adapter1.SelectCommand.Parameters.AddWithValue("@yuangongbianhao", User.Identity.Name);
             DataSet daysetselect1 = new DataSet();
             adapter1.Fill(daysetselect1);
 
@@ -282,7 +287,7 @@ public partial class obmerex_yuangongweilinggongzichaxun : System.Web.UI.Page
 
                 this.yuangongweilinggongzi += "<tr><td>" + daysetselect1.Tables[0].Rows[i][0].ToString() + "</td>" +
                     "<td>" + daysetselect1.Tables[0].Rows[i][1].ToString() + "</td>" +
-                    "<td>" + daysetselect1.Tables[0].Rows[i][2].ToString() + "</td>" +
+                    "<td>" + HttpUtility.HtmlEncode(daysetselect1.Tables[0].Rows[i][2].ToString()) + "</td>" +
                     "<td>" + daysetselect1.Tables[0].Rows[i][3].ToString() + "</td>" +
                     "<td>" + daysetselect1.Tables[0].Rows[i][4].ToString() + "</td>" +
                     "<td>" + daysetselect1.Tables[0].Rows[i][5].ToString() + "</td>" +

@@ -10,6 +10,9 @@ public class AccountTests
         Assert.Equal("注册成功", await Post("/Admin/obmerex_reg.aspx", ("zhigongbianhao", b.zhigong), ("mima", "mima1")));
         Assert.Equal("登录成功", await Post("/15___/login.aspx", ("zhigongbianhao", b.zhigong), ("mima", "mima1")));
         Assert.Equal("登录失败", await Post("/15___/login.aspx", ("zhigongbianhao", b.zhigong), ("mima", "mima2")));
+        // the password is kept only as a salted hash
+        Assert.Equal(0, Db("SELECT COUNT(*) FROM obmerex_Tyonghu WHERE obmerex_yonghu_mima='mima1'"));
+        Assert.Equal(1, Db("SELECT COUNT(*) FROM obmerex_Tyonghu WHERE obmerex_yonghu_yuangongbianhao='" + b.zhigong + "'"));
     }
 
     [Fact]
@@ -24,23 +27,29 @@ public class AccountTests
     [Fact]
     public async Task Home_greets_the_logged_in_user_and_counts_employees()
     {
-        var b = await Bumen(3);
+        var b = await Bumen(3, "张&三");
         var home = await Get("/fensalix/Default.aspx");
         Assert.Contains("zhuce()", home);
         Assert.Matches("<span id=\"yuangongshu\">[1-9][0-9]*</span>", home);
-        home = await Get("/fensalix/Default.aspx", b.zhigong);
-        Assert.Contains("欢迎您：测试员<br />您的权限等级：3级", home);
+        string denglu = await Denglu(b.zhigong);
+        Assert.NotEqual(b.zhigong, denglu);
+        home = await Get("/fensalix/Default.aspx", denglu);
+        Assert.Contains("欢迎您：张&amp;三<br />您的权限等级：3级", home);
         Assert.Contains("anquantuichu()", home);
-        Assert.Equal("3", await Get("/Admin/obmerex_quanxian.aspx", b.zhigong));
+        Assert.Equal("3", await Get("/Admin/obmerex_quanxian.aspx", denglu));
+        // a cookie that holds the bare employee number, or none, is nobody logged in
+        Assert.Equal("4", await Get("/Admin/obmerex_quanxian.aspx", b.zhigong));
+        Assert.Equal("4", await Get("/Admin/obmerex_quanxian.aspx"));
+        Assert.Contains("zhuce()", await Get("/fensalix/Default.aspx", b.zhigong));
     }
 
     [Fact]
     public async Task Change_password_checks_the_old_one()
     {
         var b = await Bumen(4);
-        await Post("/Admin/obmerex_reg.aspx", ("zhigongbianhao", b.zhigong), ("mima", "jiu"));
-        Assert.Equal("原密码错误", await Post("/Admin/updmima.aspx", b.zhigong, ("yuanmima", "cuo"), ("xinmima", "xin")));
-        Assert.Equal("修改成功", await Post("/Admin/updmima.aspx", b.zhigong, ("yuanmima", "jiu"), ("xinmima", "xin")));
+        string denglu = await Denglu(b.zhigong, "jiu");
+        Assert.Equal("原密码错误", await Post("/Admin/updmima.aspx", denglu, ("yuanmima", "cuo"), ("xinmima", "xin")));
+        Assert.Equal("修改成功", await Post("/Admin/updmima.aspx", denglu, ("yuanmima", "jiu"), ("xinmima", "xin")));
         Assert.Equal("登录成功", await Post("/15___/login.aspx", ("zhigongbianhao", b.zhigong), ("mima", "xin")));
     }
 

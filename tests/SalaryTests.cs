@@ -1,5 +1,4 @@
 using System.Text.RegularExpressions;
-using Microsoft.Data.Sqlite;
 using NPOI.HSSF.UserModel;
 using Xunit;
 using static Site;
@@ -37,15 +36,6 @@ public class SalaryTests
 
     const string Unpaid = "SELECT COUNT(*) FROM obmerex_Tgongzitongji WHERE obmerex_gongzitongji_shifoufafang='否'";
 
-    static long Db(string sql)
-    {
-        using var db = new SqliteConnection("Data Source=" + Environment.GetEnvironmentVariable("SITE_DB"));
-        db.Open();
-        var cmd = db.CreateCommand();
-        cmd.CommandText = sql;
-        return Convert.ToInt64(cmd.ExecuteScalar() ?? 0L);
-    }
-
     static List<string[]> Records(string html) =>
         Regex.Matches(html, "<tr><td>(.*?)</td></tr>").Select(m => m.Groups[1].Value.Split("</td><td>")).ToList();
 
@@ -80,12 +70,13 @@ public class SalaryTests
         // 0 岗位工资 增, 13 提成 增, 14 房租 减, 17 所得税 减
         Assert.Equal("设置成功", await Gongzi(b.zhigong, jieri, (0, "1000"), (13, "50"), (14, "200"), (17, "100")));
         Assert.Equal("设置成功", await Gongzi(b.zhigong, "无", (1, "10")));
-        var r = Records(await Get(Weiling + "1", b.zhigong));
+        var r = Records(await Get(Weiling + "1", await Denglu(b.zhigong)));
         Assert.Equal(2, r.Count);
         Assert.Equal(new[] { b.zhigong, "4000", "1000", "0" }, r[0][2..6]);
         Assert.Equal(new[] { "300", "50", "200", "0", "0", "100", "5050" }, r[0][17..]);
         Assert.Equal(new[] { "0", "4010" }, new[] { r[1][17], r[1][23] });
         Assert.Equal("设置失败", await Gongzi(b.zhigong.Replace("e", "x"), "无"));
+        Assert.Equal("设置失败", await Gongzi(b.zhigong, "无", (0, "12.5")));
     }
 
     [Fact]
@@ -93,24 +84,33 @@ public class SalaryTests
     {
         var jingli = await Bumen(2);
         var zong = await Bumen(3);
+        string jingliDenglu = await Denglu(jingli.zhigong), zongDenglu = await Denglu(zong.zhigong);
         Assert.Equal("设置成功", await Gongzi(jingli.zhigong, "无", (0, "700")));
-        string bianhao = Records(await Get(Weiling + "1", jingli.zhigong))[0][0];
+        string bianhao = Records(await Get(Weiling + "1", jingliDenglu))[0][0];
         string zongTishi = "/obmerex_Root/obmerex_weishenhetishi_zongjingli.aspx";
-        int zongBefore = int.Parse(await Get(zongTishi, zong.zhigong));
+        int zongBefore = int.Parse(await Get(zongTishi, zongDenglu));
 
-        Assert.Equal("1", await Get("/obmerex_Root/obmerex_weishenhetishi_bumenjingli.aspx", jingli.zhigong));
-        Assert.Equal(bianhao, Option(await Get("/obmerex_Root/obmerex_bumenjinglishenhe.aspx", jingli.zhigong), bianhao));
+        Assert.Equal("1", await Get("/obmerex_Root/obmerex_weishenhetishi_bumenjingli.aspx", jingliDenglu));
+        Assert.Equal(bianhao, Option(await Get("/obmerex_Root/obmerex_bumenjinglishenhe.aspx", jingliDenglu), bianhao));
         Assert.DoesNotContain("<option value=" + bianhao + ">", await Get("/Admin/obmerex_zongjinglishenhe.aspx"));
+        // nobody logged in: an empty audit list and no reminder
+        Assert.DoesNotContain("<option", await Get("/obmerex_Root/obmerex_bumenjinglishenhe.aspx"));
+        Assert.Equal("0", await Get("/obmerex_Root/obmerex_weishenhetishi_bumenjingli.aspx"));
 
-        Assert.Equal("审核成功", await Post("/obmerex_Root/obmerex_bumenjinglishenheajax.aspx", ("shenhe", "已审核"), ("bianhao", bianhao)));
-        Assert.Equal("0", await Get("/obmerex_Root/obmerex_weishenhetishi_bumenjingli.aspx", jingli.zhigong));
-        Assert.Equal((zongBefore + 1).ToString(), await Get(zongTishi, zong.zhigong));
+        // only the department's own manager audits it, only the general manager after him
+        Assert.Equal("审核失败", await Post("/obmerex_Root/obmerex_bumenjinglishenheajax.aspx", ("shenhe", "已审核"), ("bianhao", bianhao)));
+        Assert.Equal("审核失败", await Post("/obmerex_Root/obmerex_bumenjinglishenheajax.aspx", zongDenglu, ("shenhe", "已审核"), ("bianhao", bianhao)));
+        Assert.Equal("审核失败", await Post("/obmerex_Root/obmerex_bumenjinglishenheajax.aspx", await Denglu((await Bumen(2)).zhigong), ("shenhe", "已审核"), ("bianhao", bianhao)));
+        Assert.Equal("审核成功", await Post("/obmerex_Root/obmerex_bumenjinglishenheajax.aspx", jingliDenglu, ("shenhe", "已审核"), ("bianhao", bianhao)));
+        Assert.Equal("0", await Get("/obmerex_Root/obmerex_weishenhetishi_bumenjingli.aspx", jingliDenglu));
+        Assert.Equal((zongBefore + 1).ToString(), await Get(zongTishi, zongDenglu));
         Assert.Contains("<option value=" + bianhao + ">", await Get("/Admin/obmerex_zongjinglishenhe.aspx"));
 
-        Assert.Equal("审核成功", await Post("/obmerex_Root/obmerex_zongjinglishenhe_ajax.aspx", ("shenhe", "已审核"), ("bianhao", bianhao)));
-        Assert.Equal(zongBefore.ToString(), await Get(zongTishi, zong.zhigong));
-        Assert.Equal("审核失败", await Post("/obmerex_Root/obmerex_zongjinglishenhe_ajax.aspx", ("shenhe", "已审核"), ("bianhao", "999999")));
-        Assert.Equal("审核失败", await Post("/obmerex_Root/obmerex_bumenjinglishenheajax.aspx", ("shenhe", "已审核"), ("bianhao", "999999")));
+        Assert.Equal("审核失败", await Post("/obmerex_Root/obmerex_zongjinglishenhe_ajax.aspx", jingliDenglu, ("shenhe", "已审核"), ("bianhao", bianhao)));
+        Assert.Equal("审核成功", await Post("/obmerex_Root/obmerex_zongjinglishenhe_ajax.aspx", zongDenglu, ("shenhe", "已审核"), ("bianhao", bianhao)));
+        Assert.Equal(zongBefore.ToString(), await Get(zongTishi, zongDenglu));
+        Assert.Equal("审核失败", await Post("/obmerex_Root/obmerex_zongjinglishenhe_ajax.aspx", zongDenglu, ("shenhe", "已审核"), ("bianhao", "999999")));
+        Assert.Equal("审核失败", await Post("/obmerex_Root/obmerex_bumenjinglishenheajax.aspx", jingliDenglu, ("shenhe", "已审核"), ("bianhao", "999999")));
     }
 
     [Fact]
@@ -124,33 +124,40 @@ public class SalaryTests
         for (int i = 0; i < 10; i++) Assert.Equal("设置成功", await Gongzi(yuangong, "无", (0, "1")));
         Assert.Equal("设置成功", await Gongzi(jingli.zhigong, "无", (0, "2")));
 
-        var page1 = await Get(Weiling + "1", jingli.zhigong);
+        string denglu = await Denglu(jingli.zhigong);
+        var page1 = await Get(Weiling + "1", denglu);
         Assert.Equal(10, Rows(page1));
         Assert.Contains("共11条 共2页", page1);
         Assert.Contains("onclick=\"sel_weiling('2')\"", page1);
-        Assert.Equal(1, Rows(await Get(Weiling + "2", jingli.zhigong)));
-        Assert.Contains("共11条 共2页", await Get("/obmerex_yuangongweilinggongzichaxun.aspx?yeshu=1", jingli.zhigong));
+        Assert.Equal(1, Rows(await Get(Weiling + "2", denglu)));
+        Assert.Contains("共11条 共2页", await Get("/obmerex_yuangongweilinggongzichaxun.aspx?yeshu=1", denglu));
 
-        Assert.Contains("共10条 共1页", await Get(Weiling + "1", yuangong));
+        Assert.Contains("共10条 共1页", await Get(Weiling + "1", await Denglu(yuangong)));
 
         var renshi = await Bumen(1);
-        Assert.Contains("共" + Db(Unpaid) + "条", await Get(Weiling + "1", renshi.zhigong));
+        Assert.Contains("共" + Db(Unpaid) + "条", await Get(Weiling + "1", await Denglu(renshi.zhigong)));
+        // the bare employee number in the cookie, or none, shows nothing
+        Assert.Contains("抱歉，暂无数据", await Get(Weiling + "1", renshi.zhigong));
+        Assert.Contains("抱歉，暂无数据", await Get("/obmerex_yuangongweilinggongzichaxun.aspx?yeshu=1"));
     }
 
     [Fact]
     public async Task Paid_salaries_list_the_records_marked_paid()
     {
         var b = await Bumen(4);
+        string denglu = await Denglu(b.zhigong);
         Assert.Equal("设置成功", await Gongzi(b.zhigong, "无", (0, "900")));
-        Assert.Contains("抱歉，暂无数据", await Get(Lishi + "1", b.zhigong));
+        Assert.Contains("抱歉，暂无数据", await Get(Lishi + "1", denglu));
         // no page pays a salary: the record is marked paid in the stand-in's database file
         Db("UPDATE obmerex_Tgongzitongji SET obmerex_gongzitongji_shifoufafang='是' WHERE obmerex_gongzitongji_yuangongbianhao='" + b.zhigong + "'");
-        var r = Records(await Get(Lishi + "1", b.zhigong));
+        var r = Records(await Get(Lishi + "1", denglu));
         Assert.Single(r);
         Assert.Equal("900", r[0][4]);
-        Assert.Single(Records(await Get("/obmerex_yuangonggerengongzichaxun.aspx?yeshu=1", b.zhigong)));
-        Assert.Contains("抱歉，暂无数据", await Get(Weiling + "1", b.zhigong));
-        var info = await Get("/Admin/yuangonggongzi_info.aspx", b.zhigong);
+        Assert.Single(Records(await Get("/obmerex_yuangonggerengongzichaxun.aspx?yeshu=1", denglu)));
+        Assert.Empty(Records(await Get(Lishi + "1", b.zhigong)));
+        Assert.Empty(Records(await Get("/obmerex_yuangonggerengongzichaxun.aspx?yeshu=1", b.zhigong)));
+        Assert.Contains("抱歉，暂无数据", await Get(Weiling + "1", denglu));
+        var info = await Get("/Admin/yuangonggongzi_info.aspx", denglu);
         Assert.Contains("sel_weiling(1);", info);
         Assert.Contains("sel_lishigongzi(1);", info);
     }

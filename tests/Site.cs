@@ -1,5 +1,6 @@
 using System.Net;
 using System.Text.RegularExpressions;
+using Microsoft.Data.Sqlite;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -35,6 +36,25 @@ public static class Site
 
     public static Task<string> Get(string path, string user = null) => Post(path, user);
 
+    // registers an account for the employee (if he has none) and logs in: the value of the login cookie zhigongbianhao
+    public static async Task<string> Denglu(string zhigong, string mima = "m")
+    {
+        await Post("/Admin/obmerex_reg.aspx", ("zhigongbianhao", zhigong), ("mima", mima));
+        var res = await Send("/15___/login.aspx", null, ("zhigongbianhao", zhigong), ("mima", mima));
+        Assert.Equal("登录成功", await res.Content.ReadAsStringAsync());
+        var cookie = res.Headers.GetValues("Set-Cookie").Select(c => Regex.Match(c, "^zhigongbianhao=([^;]+)")).First(m => m.Success);
+        return cookie.Groups[1].Value;
+    }
+
+    public static long Db(string sql)
+    {
+        using var db = new SqliteConnection("Data Source=" + Environment.GetEnvironmentVariable("SITE_DB"));
+        db.Open();
+        var cmd = db.CreateCommand();
+        cmd.CommandText = sql;
+        return Convert.ToInt64(cmd.ExecuteScalar() ?? 0L);
+    }
+
     // the value of the option that shows text, in a page's select
     public static string Option(string html, string text)
     {
@@ -67,13 +87,13 @@ public static class Site
     }
 
     // a new department with one position at the given level and one employee in it; returns the department's number, name, position and employee
-    public static async Task<(string bianhao, string bumen, string zhiwei, string zhigong)> Bumen(int dengji)
+    public static async Task<(string bianhao, string bumen, string zhiwei, string zhigong)> Bumen(int dengji, string xingming = "测试员")
     {
         string bumen = Unique("部门"), zhiwei = Unique("职位"), zhigong = Unique("e");
         string bianhao = await Bumen(bumen);
         string zhiwubianhao = await Zhiwei(bianhao, zhiwei);
         await Dengji(zhiwei, dengji);
-        await Zhigong(zhigong, bianhao, zhiwubianhao);
+        await Zhigong(zhigong, bianhao, zhiwubianhao, xingming);
         return (bianhao, bumen, zhiwei, zhigong);
     }
 

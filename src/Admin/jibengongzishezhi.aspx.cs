@@ -20,7 +20,7 @@ public partial class obmerex_jibengongzishezhi : System.Web.UI.Page
         selectcmd.Fill(dataset);
         for (int i = 0; i <= dataset.Tables[0].Rows.Count - 1; i++)
         {
-                    this.shuchu = this.shuchu + "<li style='float:left; width:200px;text-align:left;'><span id='sp" + i + "' style='display:inline-block;width:60px;'>" + dataset.Tables[0].Rows[i][0].ToString() + "：</span><input id='txt" + i + "' type='text' style='width:100px;'></li>";
+                    this.shuchu = this.shuchu + "<li style='float:left; width:200px;text-align:left;'><span id='sp" + i + "' style='display:inline-block;width:60px;'>" + HttpUtility.HtmlEncode(dataset.Tables[0].Rows[i][0].ToString()) + "：</span><input id='txt" + i + "' type='text' style='width:100px;'></li>";
         }
     }
 }

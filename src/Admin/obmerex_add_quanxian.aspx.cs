@@ -21,7 +21,7 @@ public partial class obmerex_add_quanxian : System.Web.UI.Page
             selectcmd.Fill(dataset);
             for (int i = 0; i <= dataset.Tables[0].Rows.Count - 1; i++)
             {
-                this.zhiweiming = this.zhiweiming + "<option value="+dataset.Tables[0].Rows[i][0]+">" + dataset.Tables[0].Rows[i][0] + "</option>";
+                this.zhiweiming = this.zhiweiming + "<option value='"+HttpUtility.HtmlEncode(dataset.Tables[0].Rows[i][0].ToString())+"'>" + HttpUtility.HtmlEncode(dataset.Tables[0].Rows[i][0].ToString()) + "</option>";
             }
     }
 }

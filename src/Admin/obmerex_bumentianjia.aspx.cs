@@ -27,18 +27,24 @@ public partial class obmerex_bumentianjia : System.Web.UI.Page
             else
             {
                 conn.Open();
-                String addstr = "INSERT INTO obmerex_Tbumenxinxi(obmerex_bumenxinxi_bumen)VALUES(@bumen)";
-                SqlCommand cmd = new SqlCommand(addstr, conn);
-                cmd.Parameters.AddWithValue("@bumen", Request["bumen"] ?? "");
-                if (cmd.ExecuteNonQuery() >0)
+                try
                 {
-                    shuchu="添加成功";                
+                    String addstr = "INSERT INTO obmerex_Tbumenxinxi(obmerex_bumenxinxi_bumen)VALUES(@bumen)";
+                    SqlCommand cmd = new SqlCommand(addstr, conn);
+                    cmd.Parameters.AddWithValue("@bumen", Request["bumen"] ?? "");
+                    if (cmd.ExecuteNonQuery() >0)
+                    {
+                        shuchu="添加成功";                
+                    }
+                    else
+                    {
+                        shuchu="添加失败";
+                    }
                 }
-                else
+                finally
                 {
-                    shuchu="添加失败";
+                    conn.Close();
                 }
-                conn.Close();
             }
             Response.Write(shuchu);
     }

@@ -22,7 +22,7 @@ public partial class obmerex_del_zhiwei : System.Web.UI.Page
             selectcmd.Fill(dataset);
             for (int i = 0; i <= dataset.Tables[0].Rows.Count - 1; i++)
             {
-                this.sel_bumen = this.sel_bumen + "<option value='" + dataset.Tables[0].Rows[i][0].ToString() + "'>" + dataset.Tables[0].Rows[i][1].ToString() + "</option>";
+                this.sel_bumen = this.sel_bumen + "<option value='" + dataset.Tables[0].Rows[i][0].ToString() + "'>" + HttpUtility.HtmlEncode(dataset.Tables[0].Rows[i][1].ToString()) + "</option>";
             }  
     }
 }

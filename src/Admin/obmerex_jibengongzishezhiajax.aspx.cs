@@ -20,18 +20,24 @@ public partial class obmerex_jibengongzishezhiajax : System.Web.UI.Page
             DataSet dataset = new DataSet();
             selectcmd.Fill(dataset);
             conn.Open();
-            for (int i = 0; i <= dataset.Tables[0].Rows.Count - 1; i++)
+            try
             {
-                if (Request["jibengongzi" + i] != "")
-                { 
-                    String sql2 = "UPDATE obmerex_Tyuangongzhiwei SET obmerex_yuangongzhiwei_jibengongzi=@jibengongzi WHERE obmerex_yuangongzhiwei_yuangongzhiwei=@zhiwei";
-                    SqlCommand cmd2 = new SqlCommand(sql2, conn);
-                    cmd2.Parameters.AddWithValue("@jibengongzi", Request["jibengongzi" + i]);
-                    cmd2.Parameters.AddWithValue("@zhiwei", dataset.Tables[0].Rows[i][0].ToString());
-                    cmd2.ExecuteNonQuery();
+                for (int i = 0; i <= dataset.Tables[0].Rows.Count - 1; i++)
+                {
+                    if (!String.IsNullOrEmpty(Request["jibengongzi" + i]))
+                    { 
+                        String sql2 = "UPDATE obmerex_Tyuangongzhiwei SET obmerex_yuangongzhiwei_jibengongzi=@jibengongzi WHERE obmerex_yuangongzhiwei_yuangongzhiwei=@zhiwei";
+                        SqlCommand cmd2 = new SqlCommand(sql2, conn);
+                        cmd2.Parameters.AddWithValue("@jibengongzi", Request["jibengongzi" + i]);
+                        cmd2.Parameters.AddWithValue("@zhiwei", dataset.Tables[0].Rows[i][0].ToString());
+                        cmd2.ExecuteNonQuery();
+                    }
                 }
+                Response.Write("设置成功");
             }
-            Response.Write("设置成功");
-            conn.Close();     
+            finally
+            {
+                conn.Close();
+            }
     }
 }

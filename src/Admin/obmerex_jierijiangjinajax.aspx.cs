@@ -28,20 +28,26 @@ public partial class obmerex_jierijiangjinajax : System.Web.UI.Page
             else
             {
                 conn.Open();
-                String addstr = "INSERT INTO obmerex_Tjierijiangjin(obmerex_jierijiangjin_jieri,obmerex_jierijiangjin_jiangjinshuliang)"+
-                    "VALUES(@jieri,@jiangjin)";
-                SqlCommand cmd = new SqlCommand(addstr, conn);
-                cmd.Parameters.AddWithValue("@jieri", Request["jieriming"] ?? "");
-                cmd.Parameters.AddWithValue("@jiangjin", Request["jiangjinshu"]);
-                if (cmd.ExecuteNonQuery() >0)
+                try
                 {
-                    shuchu="添加成功";                  
+                    String addstr = "INSERT INTO obmerex_Tjierijiangjin(obmerex_jierijiangjin_jieri,obmerex_jierijiangjin_jiangjinshuliang)"+
+                        "VALUES(@jieri,@jiangjin)";
+                    SqlCommand cmd = new SqlCommand(addstr, conn);
+                    cmd.Parameters.AddWithValue("@jieri", Request["jieriming"] ?? "");
+                    cmd.Parameters.AddWithValue("@jiangjin", Request["jiangjinshu"]);
+                    if (cmd.ExecuteNonQuery() >0)
+                    {
+                        shuchu="添加成功";                  
+                    }
+                    else
+                    {
+                        shuchu="添加失败";
+                    }
                 }
-                else
+                finally
                 {
-                    shuchu="添加失败";
+                    conn.Close();
                 }
-                conn.Close();
             }
             Response.Write(shuchu);
     }

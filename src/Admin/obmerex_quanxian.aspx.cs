@@ -17,10 +17,10 @@ public partial class obmerex_quanxian : System.Web.UI.Page
     {
         String sql = "select obmerex_yuangongxinxi_zhiwei from dbo.obmerex_Tyuangongxinxi where obmerex_yuangongxinxi_yuangongbianhao=@bianhao";
         SqlDataAdapter selectcmd = new SqlDataAdapter(sql, conn);
-        selectcmd.SelectCommand.Parameters.AddWithValue("@bianhao", Request.Cookies["zhigongbianhao"].Value);
+        selectcmd.SelectCommand.Parameters.AddWithValue("@bianhao", User.Identity.Name);
         DataSet dataset = new DataSet();
         selectcmd.Fill(dataset);
-        String zhiwei=dataset.Tables[0].Rows[0][0].ToString();
+        String zhiwei=dataset.Tables[0].Rows.Count==0 ? "" : dataset.Tables[0].Rows[0][0].ToString();
 
         String sql2 = "select obmerex_quanxian_dengji from dbo.obmerex_Tquanxian where obmerex_quanxian_yuangongzhiwei=@zhiwei";
         SqlDataAdapter selectcmd2 = new SqlDataAdapter(sql2, conn);

@@ -38,20 +38,26 @@ public partial class obmerex_reg : System.Web.UI.Page
                  else
                  { 
                     conn.Open();
-                    String addstr = "INSERT INTO obmerex_Tyonghu(obmerex_yonghu_yuangongbianhao,obmerex_yonghu_mima)"+
-                            "VALUES(@bianhao,@mima)";
-                    SqlCommand cmd = new SqlCommand(addstr, conn);
-                    cmd.Parameters.AddWithValue("@bianhao", Request["zhigongbianhao"]);
-                    cmd.Parameters.AddWithValue("@mima", Request["mima"]);
-                    if (cmd.ExecuteNonQuery() >0)
+                    try
                     {
-                        shuchu="注册成功";                  
+                        String addstr = "INSERT INTO obmerex_Tyonghu(obmerex_yonghu_yuangongbianhao,obmerex_yonghu_mima)"+
+                                "VALUES(@bianhao,@mima)";
+                        SqlCommand cmd = new SqlCommand(addstr, conn);
+                        cmd.Parameters.AddWithValue("@bianhao", Request["zhigongbianhao"]);
+                        cmd.Parameters.AddWithValue("@mima", obmerex_mima.Jiami(Request["mima"]));
+                        if (cmd.ExecuteNonQuery() >0)
+                        {
+                            shuchu="注册成功";                  
+                        }
+                        else
+                        {
+                            shuchu="注册失败";
+                        }
                     }
-                    else
+                    finally
                     {
-                        shuchu="注册失败";
+                        conn.Close();
                     }
-                    conn.Close();
                  }
             }
             Response.Write(shuchu);

@@ -24,7 +24,7 @@ public partial class obmerex_yuangonggongzishezhi : System.Web.UI.Page
             selectcmd.Fill(dataset);
             for (int i = 0; i <= dataset.Tables[0].Rows.Count - 1; i++)
             {
-                this.shuchu = this.shuchu + "<li style='float:left; width:220px;text-align:left;'><span id='sp"+i+"' style='display:inline-block;width:100px;'>" + dataset.Tables[0].Rows[i][0].ToString() + "：</span><input id='txt" + i + "' type='text' style='width:100px;'></li>";
+                this.shuchu = this.shuchu + "<li style='float:left; width:220px;text-align:left;'><span id='sp"+i+"' style='display:inline-block;width:100px;'>" + HttpUtility.HtmlEncode(dataset.Tables[0].Rows[i][0].ToString()) + "：</span><input id='txt" + i + "' type='text' style='width:100px;'></li>";
             }
 
             string sql2 = "select obmerex_yuangongxinxi_yuangongbianhao from dbo.obmerex_Tyuangongxinxi order by obmerex_yuangongxinxi_yuangongbianhao";
@@ -33,7 +33,7 @@ public partial class obmerex_yuangonggongzishezhi : System.Web.UI.Page
             selectcmd2.Fill(dataset2);
             for (int i = 0; i <= dataset2.Tables[0].Rows.Count - 1; i++)
             {
-                this.shuchuzhigonghao = this.shuchuzhigonghao + "<option value='" + dataset2.Tables[0].Rows[i][0] + "'>" + dataset2.Tables[0].Rows[i][0] + "</option>";
+                this.shuchuzhigonghao = this.shuchuzhigonghao + "<option value='" + HttpUtility.HtmlEncode(dataset2.Tables[0].Rows[i][0].ToString()) + "'>" + HttpUtility.HtmlEncode(dataset2.Tables[0].Rows[i][0].ToString()) + "</option>";
             }
 
             string sql3 = "select obmerex_jierijiangjin_jieri from dbo.obmerex_Tjierijiangjin";
@@ -43,7 +43,7 @@ public partial class obmerex_yuangonggongzishezhi : System.Web.UI.Page
             this.shuchujieri = "<option value='无'>无</option>";
             for (int i = 0; i <= dataset3.Tables[0].Rows.Count - 1; i++)
             {
-                this.shuchujieri = this.shuchujieri + "<option value='" + dataset3.Tables[0].Rows[i][0] + "'>" + dataset3.Tables[0].Rows[i][0] + "</option>";
+                this.shuchujieri = this.shuchujieri + "<option value='" + HttpUtility.HtmlEncode(dataset3.Tables[0].Rows[i][0].ToString()) + "'>" + HttpUtility.HtmlEncode(dataset3.Tables[0].Rows[i][0].ToString()) + "</option>";
             }
     }
 }

@@ -61,9 +61,10 @@ public partial class obmerex_yuangonggongzishezhiajax : System.Web.UI.Page
             for (int i = 0; i <= dataset.Tables[0].Rows.Count - 1; i++)
             {
                 int gongzi = 0;
-                if (Request["gongzi" + i] != null && Request["gongzi" + i] != "")
+                if (Request["gongzi" + i] != null && Request["gongzi" + i] != "" && !int.TryParse(Request["gongzi" + i], out gongzi))
                 {
-                    gongzi = int.Parse(Request["gongzi" + i]);
+                    Response.Write("设置失败");
+                    return;
                 }
                 if (i < xiang.Length)
                 {
@@ -87,24 +88,30 @@ public partial class obmerex_yuangonggongzishezhiajax : System.Web.UI.Page
                 values = values + ",@" + gongzixiang[i];
             }
             conn.Open();
-            SqlCommand cmd = new SqlCommand(addstr + ")" + values + ")", conn);
-            cmd.Parameters.AddWithValue("@zhigonghao", Request["zhigonghao"]);
-            cmd.Parameters.AddWithValue("@jibengongzi", jibengongzi);
-            cmd.Parameters.AddWithValue("@jierijiangjin", jierijiangjin);
-            cmd.Parameters.AddWithValue("@heji", heji);
-            cmd.Parameters.AddWithValue("@bumen", bumen);
-            for (int i = 0; i < gongzixiang.Length; i++)
+            try
             {
-                cmd.Parameters.AddWithValue("@" + gongzixiang[i], xiang[i]);
+                SqlCommand cmd = new SqlCommand(addstr + ")" + values + ")", conn);
+                cmd.Parameters.AddWithValue("@zhigonghao", Request["zhigonghao"]);
+                cmd.Parameters.AddWithValue("@jibengongzi", jibengongzi);
+                cmd.Parameters.AddWithValue("@jierijiangjin", jierijiangjin);
+                cmd.Parameters.AddWithValue("@heji", heji);
+                cmd.Parameters.AddWithValue("@bumen", bumen);
+                for (int i = 0; i < gongzixiang.Length; i++)
+                {
+                    cmd.Parameters.AddWithValue("@" + gongzixiang[i], xiang[i]);
+                }
+                if (cmd.ExecuteNonQuery() > 0)
+                {
+                    Response.Write("设置成功");
+                }
+                else
+                {
+                    Response.Write("设置失败");
+                }
             }
-            if (cmd.ExecuteNonQuery() > 0)
+            finally
             {
-                Response.Write("设置成功");
+                conn.Close();
             }
-            else
-            {
-                Response.Write("设置失败");
-            }
-            conn.Close();
     }
 }

@@ -12,21 +12,28 @@ public partial class obmerex_yuangongmimachongzhiajax : System.Web.UI.Page
     SqlConnection conn = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["ConnectionString"].ConnectionString);
     protected void Page_Load(object sender, EventArgs e)
     {
-        conn.Open();
-        string sql = "UPDATE obmerex_Tyonghu SET obmerex_yonghu_mima='123456' WHERE obmerex_yonghu_yuangongbianhao=@bianhao";
-        SqlCommand cmd = new SqlCommand(sql, conn);
-        cmd.Parameters.AddWithValue("@bianhao", Request["zhigonghao"]);
         String result;
-        if (cmd.ExecuteNonQuery() > 0)
+        conn.Open();
+        try
         {
-            result = "重置成功";
+            string sql = "UPDATE obmerex_Tyonghu SET obmerex_yonghu_mima=@mima WHERE obmerex_yonghu_yuangongbianhao=@bianhao";
+            SqlCommand cmd = new SqlCommand(sql, conn);
+            cmd.Parameters.AddWithValue("@mima", obmerex_mima.Jiami("123456"));
+            cmd.Parameters.AddWithValue("@bianhao", Request["zhigonghao"]);
+            if (cmd.ExecuteNonQuery() > 0)
+            {
+                result = "重置成功";
 
+            }
+            else
+            {
+                result = "重置失败";
+            }
         }
-        else
+        finally
         {
-            result = "重置失败";
+            conn.Close();
         }
-        conn.Close();
         Response.Write(result);
     }
 }

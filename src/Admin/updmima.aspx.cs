@@ -15,30 +15,40 @@ public partial class updmima : System.Web.UI.Page
     {
         String sql = "select obmerex_yonghu_mima from dbo.obmerex_Tyonghu where obmerex_yonghu_yuangongbianhao=@bianhao";
         SqlDataAdapter selectcmd = new SqlDataAdapter(sql, conn);
-        selectcmd.SelectCommand.Parameters.AddWithValue("@bianhao", Request.Cookies["zhigongbianhao"].Value);
+        selectcmd.SelectCommand.Parameters.AddWithValue("@bianhao", User.Identity.Name);
         DataSet dataset = new DataSet();
         selectcmd.Fill(dataset);
         String shuchu;
-        if (Request["yuanmima"] != dataset.Tables[0].Rows [0][0].ToString())
+        if (dataset.Tables[0].Rows.Count == 0)
+        {
+            shuchu = "修改失败";
+        }
+        else if (!obmerex_mima.Yanzheng(Request["yuanmima"], dataset.Tables[0].Rows [0][0].ToString()))
         {
             shuchu= "原密码错误";
         }
         else
         {           
             conn.Open();
-            String addstr = "UPDATE obmerex_Tyonghu SET obmerex_yonghu_mima=@mima WHERE obmerex_yonghu_yuangongbianhao=@bianhao";
-            SqlCommand cmd = new SqlCommand(addstr, conn);
-            cmd.Parameters.AddWithValue("@mima", Request["xinmima"] ?? "");
-            cmd.Parameters.AddWithValue("@bianhao", Request.Cookies["zhigongbianhao"].Value);
-            if (cmd.ExecuteNonQuery() > 0)
+            try
             {
-                shuchu = "修改成功";
+                String addstr = "UPDATE obmerex_Tyonghu SET obmerex_yonghu_mima=@mima WHERE obmerex_yonghu_yuangongbianhao=@bianhao";
+                SqlCommand cmd = new SqlCommand(addstr, conn);
+                cmd.Parameters.AddWithValue("@mima", obmerex_mima.Jiami(Request["xinmima"]));
+                cmd.Parameters.AddWithValue("@bianhao", User.Identity.Name);
+                if (cmd.ExecuteNonQuery() > 0)
+                {
+                    shuchu = "修改成功";
+                }
+                else
+                {
+                    shuchu = "修改失败";
+                }
             }
-            else
+            finally
             {
-                shuchu = "修改失败";
+                conn.Close();
             }
-            conn.Close();          
         }
         Response.Write(shuchu);      
     }

@@ -42,9 +42,8 @@
 <p id="jieguo"></p>
 <script>
 function denglu() {
-    var zhigongbianhao = $('zhigongbianhao').value;
-    ajax('/15___/login.aspx', { zhigongbianhao: zhigongbianhao, mima: $('mima').value }, function (t) {
-        if (t == '登录成功') { document.cookie = 'zhigongbianhao=' + zhigongbianhao + ';path=/'; location.reload(); }
+    ajax('/15___/login.aspx', { zhigongbianhao: $('zhigongbianhao').value, mima: $('mima').value }, function (t) {
+        if (t == '登录成功') location.reload();
         else show(t);
     });
 }

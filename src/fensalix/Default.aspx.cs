@@ -18,11 +18,11 @@ public partial class _Default : System.Web.UI.Page
 	SqlConnection conn = new System.Data.SqlClient.SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["ConnectionString"].ConnectionString);
 	protected void Page_Load(object sender, EventArgs e)
 	{
-		if(Request.Cookies["zhigongbianhao"]!=null)
+		if(User.Identity.IsAuthenticated)
 		{
 			string sel_userinfo = "select obmerex_yuangongxinxi_xingming,obmerex_yuangongxinxi_zhiwei from dbo.obmerex_Tyuangongxinxi where obmerex_yuangongxinxi_yuangongbianhao=@zhigongbianhao";
 			SqlDataAdapter Sqlda_sel_userinfo = new SqlDataAdapter(sel_userinfo, conn);
-			Sqlda_sel_userinfo.SelectCommand.Parameters.AddWithValue("@zhigongbianhao", Request.Cookies["zhigongbianhao"].Value);
+			Sqlda_sel_userinfo.SelectCommand.Parameters.AddWithValue("@zhigongbianhao", User.Identity.Name);
 			DataSet Sqlds_sel_userinfo = new DataSet();
 			Sqlda_sel_userinfo.Fill(Sqlds_sel_userinfo);
 			string quanxian = "select obmerex_quanxian_dengji from dbo.obmerex_Tquanxian where obmerex_quanxian_yuangongzhiwei=@zhiwei";
@@ -30,7 +30,7 @@ public partial class _Default : System.Web.UI.Page
 			Sqlda_quanxian.SelectCommand.Parameters.AddWithValue("@zhiwei", Sqlds_sel_userinfo.Tables[0].Rows[0][1].ToString());
 			DataSet Sqlds_quanxian = new DataSet();
 			Sqlda_quanxian.Fill(Sqlds_quanxian);
-			user_info = "欢迎您："+Sqlds_sel_userinfo.Tables[0].Rows[0][0]+"<br />您的权限等级："+Sqlds_quanxian.Tables[0].Rows[0][0]+"级<br />今天是"+System.DateTime.Now.Year.ToString()+"年"+System.DateTime.Now.Month.ToString()+"月"+System.DateTime.Now.Day.ToString()+"日"+Week()+"<br />祝您生活愉快！<a href='javascript:void(0)' onclick='anquantuichu()'>安全退出</a>";
+			user_info = "欢迎您："+HttpUtility.HtmlEncode(Sqlds_sel_userinfo.Tables[0].Rows[0][0].ToString())+"<br />您的权限等级："+Sqlds_quanxian.Tables[0].Rows[0][0]+"级<br />今天是"+System.DateTime.Now.Year.ToString()+"年"+System.DateTime.Now.Month.ToString()+"月"+System.DateTime.Now.Day.ToString()+"日"+Week()+"<br />祝您生活愉快！<a href='javascript:void(0)' onclick='anquantuichu()'>安全退出</a>";
 		}
 		string select = "select obmerex_yuangongxinxi_bianhao from dbo.obmerex_Tyuangongxinxi";
 		SqlDataAdapter Sqlda_select = new SqlDataAdapter(select, conn);

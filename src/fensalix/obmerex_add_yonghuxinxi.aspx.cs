@@ -24,7 +24,7 @@ public partial class obmerex_add_yonghuxinxi : System.Web.UI.Page
 		sel_bumen = "<option value='99999'>请选择</option>";
 		for(int i=0;i<=Sqlds_select.Tables[0].Rows.Count-1;i++)
 		{
-			sel_bumen = sel_bumen+"<option value='"+Sqlds_select.Tables[0].Rows[i][0].ToString()+"'>"+Sqlds_select.Tables[0].Rows[i][1].ToString()+"</option>";
+			sel_bumen = sel_bumen+"<option value='"+Sqlds_select.Tables[0].Rows[i][0].ToString()+"'>"+HttpUtility.HtmlEncode(Sqlds_select.Tables[0].Rows[i][1].ToString())+"</option>";
 		}
 	}
 }

@@ -23,7 +23,7 @@ public partial class obmerex_mimachongzhi : System.Web.UI.Page
 		Sqlda_sel_zhigongzhanghu.Fill(Sqlds_sel_zhigongzhanghu);
 		for(int i=0;i<=Sqlds_sel_zhigongzhanghu.Tables[0].Rows.Count-1;i++)
 		{
-			chongzhi = chongzhi+"<option value='"+Sqlds_sel_zhigongzhanghu.Tables[0].Rows[i][0].ToString()+"'>"+Sqlds_sel_zhigongzhanghu.Tables[0].Rows[i][0].ToString()+"</option>";
+			chongzhi = chongzhi+"<option value='"+HttpUtility.HtmlEncode(Sqlds_sel_zhigongzhanghu.Tables[0].Rows[i][0].ToString())+"'>"+HttpUtility.HtmlEncode(Sqlds_sel_zhigongzhanghu.Tables[0].Rows[i][0].ToString())+"</option>";
 		}
 	}
 }

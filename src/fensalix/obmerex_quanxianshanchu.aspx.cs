@@ -14,20 +14,28 @@ public partial class obmerex_quanxianshanchu : System.Web.UI.Page
 	SqlConnection conn = new System.Data.SqlClient.SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["ConnectionString"].ConnectionString);
 	protected void Page_Load(object sender, EventArgs e)
 	{
-		conn.Open();
-		string strSql="DELETE FROM obmerex_Tquanxian WHERE obmerex_quanxian_yuangongzhiwei=@zhiweiming";
-		SqlCommand cmd=new SqlCommand(strSql,conn);
-		cmd.Parameters.AddWithValue("@zhiweiming", Request["zhiweiming"] ?? "");
 		string msg;
-		if(cmd.ExecuteNonQuery()>0)
+		conn.Open();
+		try
 		{
-			msg="删除成功";
+			string strSql="DELETE FROM obmerex_Tquanxian WHERE obmerex_quanxian_yuangongzhiwei=@zhiweiming"+
+				" AND 1 IN (SELECT q.obmerex_quanxian_dengji FROM obmerex_Tquanxian q,obmerex_Tyuangongxinxi y WHERE q.obmerex_quanxian_yuangongzhiwei=y.obmerex_yuangongxinxi_zhiwei AND y.obmerex_yuangongxinxi_yuangongbianhao=@bianhao)";
+			SqlCommand cmd=new SqlCommand(strSql,conn);
+			cmd.Parameters.AddWithValue("@zhiweiming", Request["zhiweiming"] ?? "");
+			cmd.Parameters.AddWithValue("@bianhao", User.Identity.Name);
+			if(cmd.ExecuteNonQuery()>0)
+			{
+				msg="删除成功";
+			}
+			else
+			{	
+				msg="删除失败";
+			}
 		}
-		else
-		{	
-			msg="删除失败";
+		finally
+		{
+			conn.Close();
 		}
-		conn.Close();
 		Response.Write(msg);
 	}
 }

@@ -22,9 +22,14 @@ public partial class obmerex_yuangongxinxichaxun : System.Web.UI.Page
 	{
 		string sel_userinfo = "select obmerex_yuangongxinxi_zhiwei,obmerex_yuangongxinxi_bumen from dbo.obmerex_Tyuangongxinxi where obmerex_yuangongxinxi_yuangongbianhao=@zhigongbianhao";
 		SqlDataAdapter Sqlda_sel_userinfo = new SqlDataAdapter(sel_userinfo, conn);
-		Sqlda_sel_userinfo.SelectCommand.Parameters.AddWithValue("@zhigongbianhao", Request.Cookies["zhigongbianhao"].Value);
+		Sqlda_sel_userinfo.SelectCommand.Parameters.AddWithValue("@zhigongbianhao", User.Identity.Name);
 		DataSet Sqlds_sel_userinfo = new DataSet();
 		Sqlda_sel_userinfo.Fill(Sqlds_sel_userinfo);
+		if(Sqlds_sel_userinfo.Tables[0].Rows.Count==0)
+		{
+			yuangongxinxi = "抱歉，暂无数据";
+			return;
+		}
 		string quanxian = "select obmerex_quanxian_dengji from dbo.obmerex_Tquanxian where obmerex_quanxian_yuangongzhiwei=@zhiwei";
 		SqlDataAdapter Sqlda_quanxian = new SqlDataAdapter(quanxian, conn);
 		Sqlda_quanxian.SelectCommand.Parameters.AddWithValue("@zhiwei", Sqlds_sel_userinfo.Tables[0].Rows[0][0].ToString());
@@ -108,10 +113,10 @@ public partial class obmerex_yuangongxinxichaxun : System.Web.UI.Page
 			for(int j=0;j<=Sqlds_2.Tables[0].Rows.Count-1;j++)
 			{
 				yuangongxinxi = yuangongxinxi+"<tr><td>"+
-				Sqlds_2.Tables[0].Rows[j][0]+"</td><td>"+Sqlds_2.Tables[0].Rows[j][1]+"</td><td>"+
-				Sqlds_2.Tables[0].Rows[j][2]+"</td><td>"+Sqlds_2.Tables[0].Rows[j][3]+"</td><td>"+
-				Sqlds_2.Tables[0].Rows[j][4]+"</td><td>"+Sqlds_2.Tables[0].Rows[j][5]+"</td><td>"+
-				Sqlds_2.Tables[0].Rows[j][6]+"</td></tr>";
+				HttpUtility.HtmlEncode(Sqlds_2.Tables[0].Rows[j][0].ToString())+"</td><td>"+HttpUtility.HtmlEncode(Sqlds_2.Tables[0].Rows[j][1].ToString())+"</td><td>"+
+				HttpUtility.HtmlEncode(Sqlds_2.Tables[0].Rows[j][2].ToString())+"</td><td>"+HttpUtility.HtmlEncode(Sqlds_2.Tables[0].Rows[j][3].ToString())+"</td><td>"+
+				HttpUtility.HtmlEncode(Sqlds_2.Tables[0].Rows[j][4].ToString())+"</td><td>"+HttpUtility.HtmlEncode(Sqlds_2.Tables[0].Rows[j][5].ToString())+"</td><td>"+
+				HttpUtility.HtmlEncode(Sqlds_2.Tables[0].Rows[j][6].ToString())+"</td></tr>";
 			}
 		}
 		else if(short.Parse(Sqlds_quanxian.Tables[0].Rows[0][0].ToString())==2)
@@ -194,10 +199,10 @@ public partial class obmerex_yuangongxinxichaxun : System.Web.UI.Page
 			for(int j=0;j<=Sqlds_2.Tables[0].Rows.Count-1;j++)
 			{
 				yuangongxinxi = yuangongxinxi+"<tr><td>"+
-				Sqlds_2.Tables[0].Rows[j][0]+"</td><td>"+Sqlds_2.Tables[0].Rows[j][1]+"</td><td>"+
-				Sqlds_2.Tables[0].Rows[j][2]+"</td><td>"+Sqlds_2.Tables[0].Rows[j][3]+"</td><td>"+
-				Sqlds_2.Tables[0].Rows[j][4]+"</td><td>"+Sqlds_2.Tables[0].Rows[j][5]+"</td><td>"+
-				Sqlds_2.Tables[0].Rows[j][6]+"</td></tr>";
+				HttpUtility.HtmlEncode(Sqlds_2.Tables[0].Rows[j][0].ToString())+"</td><td>"+HttpUtility.HtmlEncode(Sqlds_2.Tables[0].Rows[j][1].ToString())+"</td><td>"+
+				HttpUtility.HtmlEncode(Sqlds_2.Tables[0].Rows[j][2].ToString())+"</td><td>"+HttpUtility.HtmlEncode(Sqlds_2.Tables[0].Rows[j][3].ToString())+"</td><td>"+
+				HttpUtility.HtmlEncode(Sqlds_2.Tables[0].Rows[j][4].ToString())+"</td><td>"+HttpUtility.HtmlEncode(Sqlds_2.Tables[0].Rows[j][5].ToString())+"</td><td>"+
+				HttpUtility.HtmlEncode(Sqlds_2.Tables[0].Rows[j][6].ToString())+"</td></tr>";
 			}
 		}
 		else if(short.Parse(Sqlds_quanxian.Tables[0].Rows[0][0].ToString())==3 || short.Parse(Sqlds_quanxian.Tables[0].Rows[0][0].ToString())==4)
@@ -207,7 +212,7 @@ public partial class obmerex_yuangongxinxichaxun : System.Web.UI.Page
 				"obmerex_yuangongxinxi_xingbie,obmerex_yuangongxinxi_nianling,obmerex_yuangongxinxi_bumen,obmerex_yuangongxinxi_zhiwei "+
 				"FROM obmerex_Tyuangongxinxi where obmerex_yuangongxinxi_yuangongbianhao=@zhigongbianhao";
 			SqlDataAdapter Sqlda_1 = new SqlDataAdapter(strSql1,conn);
-			Sqlda_1.SelectCommand.Parameters.AddWithValue("@zhigongbianhao", Request.Cookies["zhigongbianhao"].Value);
+			Sqlda_1.SelectCommand.Parameters.AddWithValue("@zhigongbianhao", User.Identity.Name);
 			DataSet Sqlds_1 = new DataSet();
 			Sqlda_1.Fill(Sqlds_1);
 			if(Sqlds_1.Tables[0].Rows.Count==0)
@@ -232,14 +237,14 @@ public partial class obmerex_yuangongxinxichaxun : System.Web.UI.Page
 				"obmerex_yuangongxinxi_xingbie,obmerex_yuangongxinxi_nianling,obmerex_yuangongxinxi_bumen,obmerex_yuangongxinxi_zhiwei "+
 				"FROM obmerex_Tyuangongxinxi where obmerex_yuangongxinxi_yuangongbianhao=@zhigongbianhao";
 			SqlDataAdapter Sqlda_2 = new SqlDataAdapter(strSql2,conn);
-			Sqlda_2.SelectCommand.Parameters.AddWithValue("@zhigongbianhao", Request.Cookies["zhigongbianhao"].Value);
+			Sqlda_2.SelectCommand.Parameters.AddWithValue("@zhigongbianhao", User.Identity.Name);
 			DataSet Sqlds_2 = new DataSet();
 			Sqlda_2.Fill(Sqlds_2);
 			yuangongxinxi = "<tr><td>"+
-				Sqlds_2.Tables[0].Rows[0][0]+"</td><td>"+Sqlds_2.Tables[0].Rows[0][1]+"</td><td>"+
-				Sqlds_2.Tables[0].Rows[0][2]+"</td><td>"+Sqlds_2.Tables[0].Rows[0][3]+"</td><td>"+
-				Sqlds_2.Tables[0].Rows[0][4]+"</td><td>"+Sqlds_2.Tables[0].Rows[0][5]+"</td><td>"+
-				Sqlds_2.Tables[0].Rows[0][6]+"</td></tr>";
+				HttpUtility.HtmlEncode(Sqlds_2.Tables[0].Rows[0][0].ToString())+"</td><td>"+HttpUtility.HtmlEncode(Sqlds_2.Tables[0].Rows[0][1].ToString())+"</td><td>"+
+				HttpUtility.HtmlEncode(Sqlds_2.Tables[0].Rows[0][2].ToString())+"</td><td>"+HttpUtility.HtmlEncode(Sqlds_2.Tables[0].Rows[0][3].ToString())+"</td><td>"+
+				HttpUtility.HtmlEncode(Sqlds_2.Tables[0].Rows[0][4].ToString())+"</td><td>"+HttpUtility.HtmlEncode(Sqlds_2.Tables[0].Rows[0][5].ToString())+"</td><td>"+
+				HttpUtility.HtmlEncode(Sqlds_2.Tables[0].Rows[0][6].ToString())+"</td></tr>";
 		}
 	}
 }

@@ -33,32 +33,48 @@ public partial class obmerex_zhigongxinxitianjia : System.Web.UI.Page
 		Sqlda_sel_bumenname.SelectCommand.Parameters.AddWithValue("@suozaibumen", Request["suozaibumen"]);
 		DataSet Sqlds_sel_bumenname = new DataSet();
 		Sqlda_sel_bumenname.Fill(Sqlds_sel_bumenname);
+		if(Sqlds_sel_bumenname.Tables[0].Rows.Count==0)
+		{
+			Response.Write("添加失败");
+			return;
+		}
 		string bumen = Sqlds_sel_bumenname.Tables[0].Rows[0][0].ToString();
 		string sel_zhiweiname = "select obmerex_yuangongzhiwei_yuangongzhiwei from dbo.obmerex_Tyuangongzhiwei where obmerex_yuangongzhiwei_bianhao=@suoshuzhiwu";
 		SqlDataAdapter Sqlda_sel_zhiweiname = new SqlDataAdapter(sel_zhiweiname, conn);
 		Sqlda_sel_zhiweiname.SelectCommand.Parameters.AddWithValue("@suoshuzhiwu", Request["suoshuzhiwu"]);
 		DataSet Sqlds_sel_zhiweiname = new DataSet();
 		Sqlda_sel_zhiweiname.Fill(Sqlds_sel_zhiweiname);
+		if(Sqlds_sel_zhiweiname.Tables[0].Rows.Count==0)
+		{
+			Response.Write("添加失败");
+			return;
+		}
 		string zhiwei = Sqlds_sel_zhiweiname.Tables[0].Rows[0][0].ToString();
 		conn.Open();
-		string strSql = "INSERT INTO obmerex_Tyuangongxinxi(obmerex_yuangongxinxi_yuangongbianhao,obmerex_yuangongxinxi_xingming,obmerex_yuangongxinxi_xingbie,obmerex_yuangongxinxi_nianling,obmerex_yuangongxinxi_bumen,obmerex_yuangongxinxi_zhiwei)"+
-			"VALUES(@zhigonghao,@xingming,@xingbie,@nianling,@bumen,@zhiwei)";
-		SqlCommand cmd = new SqlCommand(strSql,conn);
-		cmd.Parameters.AddWithValue("@zhigonghao", Request["zhigonghao"]);
-		cmd.Parameters.AddWithValue("@xingming", Request["xingming"] ?? "");
-		cmd.Parameters.AddWithValue("@xingbie", Request["xingbie"] ?? "");
-		cmd.Parameters.AddWithValue("@nianling", Request["nianling"]);
-		cmd.Parameters.AddWithValue("@bumen", bumen);
-		cmd.Parameters.AddWithValue("@zhiwei", zhiwei);
-		if(cmd.ExecuteNonQuery()>0)
+		try
 		{
-			msg="添加成功";
+			string strSql = "INSERT INTO obmerex_Tyuangongxinxi(obmerex_yuangongxinxi_yuangongbianhao,obmerex_yuangongxinxi_xingming,obmerex_yuangongxinxi_xingbie,obmerex_yuangongxinxi_nianling,obmerex_yuangongxinxi_bumen,obmerex_yuangongxinxi_zhiwei)"+
+				"VALUES(@zhigonghao,@xingming,@xingbie,@nianling,@bumen,@zhiwei)";
+			SqlCommand cmd = new SqlCommand(strSql,conn);
+			cmd.Parameters.AddWithValue("@zhigonghao", Request["zhigonghao"]);
+			cmd.Parameters.AddWithValue("@xingming", Request["xingming"] ?? "");
+			cmd.Parameters.AddWithValue("@xingbie", Request["xingbie"] ?? "");
+			cmd.Parameters.AddWithValue("@nianling", (object)Request["nianling"] ?? DBNull.Value);
+			cmd.Parameters.AddWithValue("@bumen", bumen);
+			cmd.Parameters.AddWithValue("@zhiwei", zhiwei);
+			if(cmd.ExecuteNonQuery()>0)
+			{
+				msg="添加成功";
+			}
+			else
+			{	
+				msg="添加失败";
+			}
 		}
-		else
-		{	
-			msg="添加失败";
+		finally
+		{
+			conn.Close();
 		}
-		conn.Close();
 		Response.Write(msg);
 	}
 }

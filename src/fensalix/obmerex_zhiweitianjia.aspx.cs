@@ -21,6 +21,11 @@ public partial class obmerex_zhiweitianjia : System.Web.UI.Page
 		Sqlda_select.SelectCommand.Parameters.AddWithValue("@bumenbianhao", Request["bumenbianhao"]);
 		DataSet Sqlds_select = new DataSet();
 		Sqlda_select.Fill(Sqlds_select);
+		if(Sqlds_select.Tables[0].Rows.Count==0)
+		{
+			Response.Write("添加失败");
+			return;
+		}
 		string sel_zhiwei = "select obmerex_yuangongzhiwei_yuangongzhiwei from dbo.obmerex_Tyuangongzhiwei where obmerex_yuangongzhiwei_yuangongzhiwei=@zhiweiming and obmerex_yuangongzhiwei_suozaibumen=@suozaibumen";
 		SqlDataAdapter Sqlda_sel_zhiwei = new SqlDataAdapter(sel_zhiwei,conn);
 		Sqlda_sel_zhiwei.SelectCommand.Parameters.AddWithValue("@zhiweiming", Request["zhiweiming"] ?? "");
@@ -35,20 +40,26 @@ public partial class obmerex_zhiweitianjia : System.Web.UI.Page
 			return;
 		}
 		conn.Open();
-		string strSql="INSERT INTO obmerex_Tyuangongzhiwei(obmerex_yuangongzhiwei_yuangongzhiwei,obmerex_yuangongzhiwei_suozaibumen)"+
-			"VALUES(@zhiweiming,@suozaibumen)";
-		SqlCommand cmd=new SqlCommand(strSql,conn);
-		cmd.Parameters.AddWithValue("@zhiweiming", Request["zhiweiming"] ?? "");
-		cmd.Parameters.AddWithValue("@suozaibumen", Sqlds_select.Tables[0].Rows[0][0].ToString());
-		if(cmd.ExecuteNonQuery()>0)
+		try
 		{
-			msg="添加成功";
+			string strSql="INSERT INTO obmerex_Tyuangongzhiwei(obmerex_yuangongzhiwei_yuangongzhiwei,obmerex_yuangongzhiwei_suozaibumen)"+
+				"VALUES(@zhiweiming,@suozaibumen)";
+			SqlCommand cmd=new SqlCommand(strSql,conn);
+			cmd.Parameters.AddWithValue("@zhiweiming", Request["zhiweiming"] ?? "");
+			cmd.Parameters.AddWithValue("@suozaibumen", Sqlds_select.Tables[0].Rows[0][0].ToString());
+			if(cmd.ExecuteNonQuery()>0)
+			{
+				msg="添加成功";
+			}
+			else
+			{	
+				msg="添加失败";
+			}
 		}
-		else
-		{	
-			msg="添加失败";
+		finally
+		{
+			conn.Close();
 		}
-		conn.Close();
 		Response.Write(msg);
 	}
 }

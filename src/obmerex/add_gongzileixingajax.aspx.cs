@@ -23,20 +23,26 @@ public partial class obmerex_add_gongzileixingajax : System.Web.UI.Page
         else
         {
             conn.Open();
-            string insert = "INSERT INTO obmerex_Tgongzileixing" + "(obmerex_gongzileixing_zhonglei,obmerex_gongzileixing_zengjian)" + "VALUES(@gongzileixing,@zengjian)";
-            SqlCommand myCmd = new SqlCommand(insert, conn);
-            myCmd.Parameters.AddWithValue("@gongzileixing", Request["gongzileixing"] ?? "");
-            myCmd.Parameters.AddWithValue("@zengjian", Request["zengjian"] ?? "");
-            if (myCmd.ExecuteNonQuery() > 0)
+            try
             {
-                result = "添加成功";
-            }
-            else
-            {
-                result = "添加失败";
+                string insert = "INSERT INTO obmerex_Tgongzileixing" + "(obmerex_gongzileixing_zhonglei,obmerex_gongzileixing_zengjian)" + "VALUES(@gongzileixing,@zengjian)";
+                SqlCommand myCmd = new SqlCommand(insert, conn);
+                myCmd.Parameters.AddWithValue("@gongzileixing", Request["gongzileixing"] ?? "");
+                myCmd.Parameters.AddWithValue("@zengjian", Request["zengjian"] ?? "");
+                if (myCmd.ExecuteNonQuery() > 0)
+                {
+                    result = "添加成功";
+                }
+                else
+                {
+                    result = "添加失败";
 
+                }
             }
-            conn.Close();
+            finally
+            {
+                conn.Close();
+            }
         }
 
         Response.Write(result);

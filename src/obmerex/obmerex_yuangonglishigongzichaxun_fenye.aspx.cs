@@ -20,9 +20,14 @@ public partial class obmerex_yuangonglishigongzichaxun_fenye : System.Web.UI.Pag
     {
         string bumen = "select obmerex_yuangongxinxi_zhiwei,obmerex_yuangongxinxi_bumen from dbo.obmerex_Tyuangongxinxi where obmerex_yuangongxinxi_yuangongbianhao=@yuangongbianhao";
         SqlDataAdapter sda_bumen = new SqlDataAdapter(bumen, conn);
-        sda_bumen.SelectCommand.Parameters.AddWithValue("@yuangongbianhao", Request.Cookies["zhigongbianhao"].Value);
+        sda_bumen.SelectCommand.Parameters.AddWithValue("@yuangongbianhao", User.Identity.Name);
         DataSet ds_bumen = new DataSet();
         sda_bumen.Fill(ds_bumen);
+        if (ds_bumen.Tables[0].Rows.Count == 0)
+        {
+            yuangonglishigongzi = "抱歉，暂无数据";
+            return;
+        }
 
 
         string quanxian = "select obmerex_quanxian_dengji from dbo.obmerex_Tquanxian where obmerex_quanxian_yuangongzhiwei=@zhiwei";
@@ -101,7 +106,7 @@ public partial class obmerex_yuangonglishigongzichaxun_fenye : System.Web.UI.Pag
                 yuangonglishigongzi = yuangonglishigongzi + "<tr>" +
                     "<td>" + ds1.Tables[0].Rows[j][0].ToString() + "</td>" +
                     "<td>" + ds1.Tables[0].Rows[j][1].ToString() + "</td>" +
-                    "<td>" + ds1.Tables[0].Rows[j][2].ToString() + "</td>" +
+                    "<td>" + HttpUtility.HtmlEncode(ds1.Tables[0].Rows[j][2].ToString()) + "</td>" +
                     "<td>" + ds1.Tables[0].Rows[j][3].ToString() + "</td>" +
                     "<td>" + ds1.Tables[0].Rows[j][4].ToString() + "</td>" +
                     "<td>" + ds1.Tables[0].Rows[j][5].ToString() + "</td>" +
@@ -198,7 +203,7 @@ public partial class obmerex_yuangonglishigongzichaxun_fenye : System.Web.UI.Pag
                 yuangonglishigongzi = yuangonglishigongzi + "<tr>" +
                     "<td>" + ds1.Tables[0].Rows[j][0].ToString() + "</td>" +
                     "<td>" + ds1.Tables[0].Rows[j][1].ToString() + "</td>" +
-                    "<td>" + ds1.Tables[0].Rows[j][2].ToString() + "</td>" +
+                    "<td>" + HttpUtility.HtmlEncode(ds1.Tables[0].Rows[j][2].ToString()) + "</td>" +
                     "<td>" + ds1.Tables[0].Rows[j][3].ToString() + "</td>" +
                     "<td>" + ds1.Tables[0].Rows[j][4].ToString() + "</td>" +
                     "<td>" + ds1.Tables[0].Rows[j][5].ToString() + "</td>" +
@@ -228,7 +233,7 @@ public partial class obmerex_yuangonglishigongzichaxun_fenye : System.Web.UI.Pag
             int dangqianye = short.Parse(Request["yeshu"].ToString()); //获取当前页
             string sql_zongshu = "SELECT obmerex_gongzitongji_bianhao,obmerex_gongzitongji_shijian,obmerex_gongzitongji_yuangongbianhao,obmerex_gongzitongji_jibengongzi,obmerex_gongzitongji_gangweigongzi,obmerex_gongzitongji_xinjigongzi,obmerex_gongzitongji_weizhuanjiangjin,obmerex_gongzitongji_gezhongbutie,obmerex_gongzitongji_linshibutie,obmerex_gongzitongji_sanxiangbutie,obmerex_gongzitongji_zhishifenzibutie,obmerex_gongzitongji_huibu,obmerex_gongzitongji_jiaotongfei,obmerex_gongzitongji_bianyuandiqujintie,obmerex_gongzitongji_fuweifei,obmerex_gongzitongji_banzhurenjintie,obmerex_gongzitongji_dushengzifei,obmerex_gongzitongji_jierijiangjin,obmerex_gongzitongji_ticheng,obmerex_gongzitongji_fangzu,obmerex_gongzitongji_shiyebaoxiang,obmerex_gongzitongji_yiliaobaoxiang,obmerex_gongzitongji_suodesui,obmerex_gongzitongji_heji,obmerex_gongzitongji_bumenjinglishenhe,obmerex_gongzitongji_zongjinglishenhe FROM obmerex_Tgongzitongji where obmerex_gongzitongji_yuangongbianhao=@yuangongbianhao and obmerex_gongzitongji_shifoufafang='是'";
             SqlDataAdapter sda_zongshu = new SqlDataAdapter(sql_zongshu, conn);
-            sda_zongshu.SelectCommand.Parameters.AddWithValue("@yuangongbianhao", Request.Cookies["zhigongbianhao"].Value);
+            sda_zongshu.SelectCommand.Parameters.AddWithValue("@yuangongbianhao", User.Identity.Name);
             DataSet ds_zongshu = new DataSet();
             sda_zongshu.Fill(ds_zongshu);
             if (ds_zongshu.Tables[0].Rows.Count == 0)
@@ -290,7 +295,7 @@ public partial class obmerex_yuangonglishigongzichaxun_fenye : System.Web.UI.Pag
 
 
             SqlDataAdapter sda1 = new SqlDataAdapter(sql, conn);
-            sda1.SelectCommand.Parameters.AddWithValue("@yuangongbianhao", Request.Cookies["zhigongbianhao"].Value);
+            sda1.SelectCommand.Parameters.AddWithValue("@yuangongbianhao", User.Identity.Name);
             DataSet ds1 = new DataSet();
             sda1.Fill(ds1);
             for (int j = 0; j <= ds1.Tables[0].Rows.Count - 1; j++)
@@ -298,7 +303,7 @@ public partial class obmerex_yuangonglishigongzichaxun_fenye : System.Web.UI.Pag
                 yuangonglishigongzi = yuangonglishigongzi + "<tr>" +
                     "<td>" + ds1.Tables[0].Rows[j][0].ToString() + "</td>" +
                     "<td>" + ds1.Tables[0].Rows[j][1].ToString() + "</td>" +
-                    "<td>" + ds1.Tables[0].Rows[j][2].ToString() + "</td>" +
+                    "<td>" + HttpUtility.HtmlEncode(ds1.Tables[0].Rows[j][2].ToString()) + "</td>" +
                     "<td>" + ds1.Tables[0].Rows[j][3].ToString() + "</td>" +
                     "<td>" + ds1.Tables[0].Rows[j][4].ToString() + "</td>" +
                     "<td>" + ds1.Tables[0].Rows[j][5].ToString() + "</td>" +

@@ -19,9 +19,13 @@ public partial class obmerex_bumenjinglishenhe : System.Web.UI.Page
     {
         string sql1 = "select obmerex_yuangongxinxi_bumen from dbo.obmerex_Tyuangongxinxi where obmerex_yuangongxinxi_yuangongbianhao=@yuangongbianhao";
         SqlDataAdapter sda1 = new SqlDataAdapter(sql1, conn);
-        sda1.SelectCommand.Parameters.AddWithValue("@yuangongbianhao", Request.Cookies["zhigongbianhao"].Value ?? "");
+        sda1.SelectCommand.Parameters.AddWithValue("@yuangongbianhao", User.Identity.Name);
         DataSet ds1 = new DataSet();
         sda1.Fill(ds1);
+        if (ds1.Tables[0].Rows.Count == 0)
+        {
+            return;
+        }
         
         string sql2 = "SELECT obmerex_gongzitongji_bianhao,obmerex_gongzitongji_shijian,obmerex_gongzitongji_yuangongbianhao,obmerex_gongzitongji_jibengongzi,obmerex_gongzitongji_gangweigongzi,obmerex_gongzitongji_xinjigongzi,obmerex_gongzitongji_weizhuanjiangjin,obmerex_gongzitongji_gezhongbutie,obmerex_gongzitongji_linshibutie,obmerex_gongzitongji_sanxiangbutie,obmerex_gongzitongji_zhishifenzibutie,obmerex_gongzitongji_huibu,obmerex_gongzitongji_jiaotongfei,obmerex_gongzitongji_bianyuandiqujintie,obmerex_gongzitongji_fuweifei,obmerex_gongzitongji_banzhurenjintie,obmerex_gongzitongji_dushengzifei,obmerex_gongzitongji_jierijiangjin,obmerex_gongzitongji_ticheng,obmerex_gongzitongji_fangzu,obmerex_gongzitongji_shiyebaoxiang,obmerex_gongzitongji_yiliaobaoxiang,obmerex_gongzitongji_suodesui,obmerex_gongzitongji_heji FROM obmerex_Tgongzitongji where obmerex_gongzitongji_bumen=@bumen and obmerex_gongzitongji_bumenjinglishenhe='未审核'";
         SqlDataAdapter sda2 = new SqlDataAdapter(sql2, conn);
@@ -31,7 +35,7 @@ public partial class obmerex_bumenjinglishenhe : System.Web.UI.Page
 
         for (int i = 0; i <= ds2.Tables[0].Rows.Count - 1; i++)
         {
-            bumenshenhebiao += "<tr><td>" + ds2.Tables[0].Rows[i][0].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][1].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][2].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][3].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][4].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][5].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][6].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][7].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][8].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][9].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][10].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][11].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][12].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][13].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][14].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][15].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][16].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][17].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][18].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][19].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][20].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][21].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][22].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][23].ToString() + "</td></tr>";
+            bumenshenhebiao += "<tr><td>" + ds2.Tables[0].Rows[i][0].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][1].ToString() + "</td><td>" + HttpUtility.HtmlEncode(ds2.Tables[0].Rows[i][2].ToString()) + "</td><td>" + ds2.Tables[0].Rows[i][3].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][4].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][5].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][6].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][7].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][8].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][9].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][10].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][11].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][12].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][13].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][14].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][15].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][16].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][17].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][18].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][19].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][20].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][21].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][22].ToString() + "</td><td>" + ds2.Tables[0].Rows[i][23].ToString() + "</td></tr>";
         }
         for (int i = 0; i <= ds2.Tables[0].Rows.Count - 1; i++)
         {

@@ -13,21 +13,29 @@ public partial class obmerex_bumenjinglishenheajax : System.Web.UI.Page
     SqlConnection conn = new SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["ConnectionString"].ConnectionString);
     protected void Page_Load(object sender, EventArgs e)
     {
-        conn.Open();
-        string sql = "UPDATE obmerex_Tgongzitongji SET obmerex_gongzitongji_bumenjinglishenhe=@shenhe WHERE obmerex_gongzitongji_bianhao=@bianhao";
-        SqlCommand comm = new SqlCommand(sql, conn);
-        comm.Parameters.AddWithValue("@shenhe", Request["shenhe"] ?? "");
-        comm.Parameters.AddWithValue("@bianhao", Request["bianhao"] ?? "");
         string result;
-        if (comm.ExecuteNonQuery() > 0)
+        conn.Open();
+        try
         {
-            result = "审核成功";
+            string sql = "UPDATE obmerex_Tgongzitongji SET obmerex_gongzitongji_bumenjinglishenhe=@shenhe WHERE obmerex_gongzitongji_bianhao=@bianhao" +
+                " AND obmerex_gongzitongji_bumen IN (SELECT y.obmerex_yuangongxinxi_bumen FROM obmerex_Tyuangongxinxi y,obmerex_Tquanxian q WHERE y.obmerex_yuangongxinxi_yuangongbianhao=@yuangongbianhao AND q.obmerex_quanxian_yuangongzhiwei=y.obmerex_yuangongxinxi_zhiwei AND q.obmerex_quanxian_dengji=2)";
+            SqlCommand comm = new SqlCommand(sql, conn);
+            comm.Parameters.AddWithValue("@shenhe", Request["shenhe"] ?? "");
+            comm.Parameters.AddWithValue("@bianhao", Request["bianhao"] ?? "");
+            comm.Parameters.AddWithValue("@yuangongbianhao", User.Identity.Name);
+            if (comm.ExecuteNonQuery() > 0)
+            {
+                result = "审核成功";
+            }
+            else
+            {
+                result = "审核失败";
+            }
         }
-        else
+        finally
         {
-            result = "审核失败";
+            conn.Close();
         }
-        conn.Close();
         Response.Write(result);
     }
 }

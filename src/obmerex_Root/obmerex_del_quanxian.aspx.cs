@@ -22,7 +22,7 @@ public partial class obmerex_del_quanxian : System.Web.UI.Page
         sda.Fill(ds);
         for (int i = 0; i <= ds.Tables[0].Rows.Count - 1; i++)
         {
-            del_zhiweiming += "<option value=" + ds.Tables[0].Rows[i][0] + ">" + ds.Tables[0].Rows[i][0] + "</option>";
+            del_zhiweiming += "<option value='" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i][0].ToString()) + "'>" + HttpUtility.HtmlEncode(ds.Tables[0].Rows[i][0].ToString()) + "</option>";
         }
     }
 }

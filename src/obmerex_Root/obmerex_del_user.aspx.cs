@@ -22,7 +22,7 @@ public partial class obmerex_del_user : System.Web.UI.Page
         sda_1.Fill(ds_1);
         for (int i = 0; i <= ds_1.Tables[0].Rows.Count - 1; i++)
         {
-            sel_user += "<option value='" + ds_1.Tables[0].Rows[i][0].ToString() + "'>" + ds_1.Tables[0].Rows[i][0].ToString() + "</option>";
+            sel_user += "<option value='" + HttpUtility.HtmlEncode(ds_1.Tables[0].Rows[i][0].ToString()) + "'>" + HttpUtility.HtmlEncode(ds_1.Tables[0].Rows[i][0].ToString()) + "</option>";
         }
 
     }

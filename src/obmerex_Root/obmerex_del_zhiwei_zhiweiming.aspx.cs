@@ -21,6 +21,10 @@ public partial class obmerex_del_zhiwei_zhiweiming : System.Web.UI.Page
         sda_1.SelectCommand.Parameters.AddWithValue("@bumenbianhao", Request["bumenbianhao"] ?? "");
         DataSet ds_1 = new DataSet();
         sda_1.Fill(ds_1);
+        if (ds_1.Tables[0].Rows.Count == 0)
+        {
+            return;
+        }
 
         string sql_2 = "SELECT obmerex_yuangongzhiwei_bianhao,obmerex_yuangongzhiwei_yuangongzhiwei FROM obmerex_Tyuangongzhiwei where obmerex_yuangongzhiwei_suozaibumen=@bumen";
         SqlDataAdapter sda_2 = new SqlDataAdapter(sql_2, conn);
@@ -29,7 +33,7 @@ public partial class obmerex_del_zhiwei_zhiweiming : System.Web.UI.Page
         sda_2.Fill(ds_2);
         for (int i = 0; i <= ds_2.Tables[0].Rows.Count - 1; i++)
         {
-            sel_zhiweiming += "<option value='" + ds_2.Tables[0].Rows[i][0].ToString() + "'>" + ds_2.Tables[0].Rows[i][1].ToString() + "</option>";
+            sel_zhiweiming += "<option value='" + ds_2.Tables[0].Rows[i][0].ToString() + "'>" + HttpUtility.HtmlEncode(ds_2.Tables[0].Rows[i][1].ToString()) + "</option>";
         }
 
     }

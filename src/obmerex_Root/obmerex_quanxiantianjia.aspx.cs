@@ -28,19 +28,25 @@ public partial class obmerex_quanxiantianjia : System.Web.UI.Page
         else
         {
             conn.Open();
-            string sql = "INSERT INTO obmerex_Tquanxian(obmerex_quanxian_yuangongzhiwei,obmerex_quanxian_dengji)VALUES(@zhiweiming,@dengji)";
-            SqlCommand comm = new SqlCommand(sql, conn);
-            comm.Parameters.AddWithValue("@zhiweiming", Request["zhiweiming"] ?? "");
-            comm.Parameters.AddWithValue("@dengji", Request["dengji"] ?? "");
-            if (comm.ExecuteNonQuery() > 0)
+            try
             {
-                tianjia = "添加成功";
+                string sql = "INSERT INTO obmerex_Tquanxian(obmerex_quanxian_yuangongzhiwei,obmerex_quanxian_dengji)VALUES(@zhiweiming,@dengji)";
+                SqlCommand comm = new SqlCommand(sql, conn);
+                comm.Parameters.AddWithValue("@zhiweiming", Request["zhiweiming"] ?? "");
+                comm.Parameters.AddWithValue("@dengji", Request["dengji"] ?? "");
+                if (comm.ExecuteNonQuery() > 0)
+                {
+                    tianjia = "添加成功";
+                }
+                else
+                {
+                    tianjia = "添加失败";
+                }
             }
-            else
+            finally
             {
-                tianjia = "添加失败";
+                conn.Close();
             }
-            conn.Close();
         }
         Response.Write(tianjia);
     }

@@ -30,7 +30,7 @@ public partial class obmerex_suoshuzhiwu_xiala : System.Web.UI.Page
             sda_2.Fill(ds_2);
             for (int i = 0; i <= ds_2.Tables[0].Rows.Count - 1; i++)
             {
-                sel_zhiwu += "<option value='" + ds_2.Tables[0].Rows[i][0].ToString() + "'>" + ds_2.Tables[0].Rows[i][1].ToString() + "</option>";
+                sel_zhiwu += "<option value='" + ds_2.Tables[0].Rows[i][0].ToString() + "'>" + HttpUtility.HtmlEncode(ds_2.Tables[0].Rows[i][1].ToString()) + "</option>";
             }
         }
     }

@@ -24,7 +24,7 @@ public partial class obmerex_upd_zhigongxinxi : System.Web.UI.Page
         
         for(int i=0;i<=ds_1.Tables[0].Rows.Count-1;i++)
         {
-            sel_zhigongbianhao += "<option value='" + ds_1.Tables[0].Rows[i][1].ToString() + "'>" + ds_1.Tables[0].Rows[i][1].ToString() + "</option>";
+            sel_zhigongbianhao += "<option value='" + HttpUtility.HtmlEncode(ds_1.Tables[0].Rows[i][1].ToString()) + "'>" + HttpUtility.HtmlEncode(ds_1.Tables[0].Rows[i][1].ToString()) + "</option>";
         }
 
         string sql_2 = "select * from dbo.obmerex_Tbumenxinxi";
@@ -35,7 +35,7 @@ public partial class obmerex_upd_zhigongxinxi : System.Web.UI.Page
        
         for (int i = 0; i <= ds_2.Tables[0].Rows.Count - 1; i++)
         {
-            sel_bumen += "<option value='" + ds_2.Tables[0].Rows[i][0].ToString() + "'>" + ds_2.Tables[0].Rows[i][1].ToString() + "</option>";
+            sel_bumen += "<option value='" + ds_2.Tables[0].Rows[i][0].ToString() + "'>" + HttpUtility.HtmlEncode(ds_2.Tables[0].Rows[i][1].ToString()) + "</option>";
         }
 
         

@@ -17,9 +17,14 @@ public partial class obmerex_weishenhetishi_bumenjingli : System.Web.UI.Page
     {
         string sql_1 = "select obmerex_yuangongxinxi_bumen,obmerex_yuangongxinxi_zhiwei from dbo.obmerex_Tyuangongxinxi where obmerex_yuangongxinxi_yuangongbianhao=@yuangongbianhao";
         SqlDataAdapter sda_1 = new SqlDataAdapter(sql_1, conn);
-        sda_1.SelectCommand.Parameters.AddWithValue("@yuangongbianhao", Request.Cookies["zhigongbianhao"].Value ?? "");
+        sda_1.SelectCommand.Parameters.AddWithValue("@yuangongbianhao", User.Identity.Name);
         DataSet ds_1 = new DataSet();
         sda_1.Fill(ds_1);
+        if (ds_1.Tables[0].Rows.Count == 0)
+        {
+            Response.Write(0);
+            return;
+        }
 
         string sql_2 = "SELECT obmerex_gongzitongji_bianhao,obmerex_gongzitongji_shijian,obmerex_gongzitongji_yuangongbianhao,obmerex_gongzitongji_jibengongzi,obmerex_gongzitongji_gangweigongzi,obmerex_gongzitongji_xinjigongzi,obmerex_gongzitongji_weizhuanjiangjin,obmerex_gongzitongji_gezhongbutie,obmerex_gongzitongji_linshibutie,obmerex_gongzitongji_sanxiangbutie,obmerex_gongzitongji_zhishifenzibutie,obmerex_gongzitongji_huibu,obmerex_gongzitongji_jiaotongfei,obmerex_gongzitongji_bianyuandiqujintie,obmerex_gongzitongji_fuweifei,obmerex_gongzitongji_banzhurenjintie,obmerex_gongzitongji_dushengzifei,obmerex_gongzitongji_jierijiangjin,obmerex_gongzitongji_ticheng,obmerex_gongzitongji_fangzu,obmerex_gongzitongji_shiyebaoxiang,obmerex_gongzitongji_yiliaobaoxiang,obmerex_gongzitongji_suodesui,obmerex_gongzitongji_heji FROM obmerex_Tgongzitongji where obmerex_gongzitongji_bumen=@bumen and obmerex_gongzitongji_bumenjinglishenhe='未审核'";
         SqlDataAdapter sda_2 = new SqlDataAdapter(sql_2, conn);

@@ -9,20 +9,26 @@ public partial class obmerex_yonghushanchu : System.Web.UI.Page
 	SqlConnection conn = new System.Data.SqlClient.SqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["ConnectionString"].ConnectionString);
 	protected void Page_Load(object sender, EventArgs e)
 	{
-		conn.Open();
-		string strSql="DELETE FROM obmerex_Tyonghu WHERE obmerex_yonghu_yuangongbianhao=@zhigonghao";
-		SqlCommand cmd=new SqlCommand(strSql,conn);
-		cmd.Parameters.AddWithValue("@zhigonghao", Request["zhigonghao"] ?? "");
 		string msg;
-		if(cmd.ExecuteNonQuery()>0)
+		conn.Open();
+		try
 		{
-			msg="删除成功";
+			string strSql="DELETE FROM obmerex_Tyonghu WHERE obmerex_yonghu_yuangongbianhao=@zhigonghao";
+			SqlCommand cmd=new SqlCommand(strSql,conn);
+			cmd.Parameters.AddWithValue("@zhigonghao", Request["zhigonghao"] ?? "");
+			if(cmd.ExecuteNonQuery()>0)
+			{
+				msg="删除成功";
+			}
+			else
+			{	
+				msg="删除失败";
+			}
 		}
-		else
-		{	
-			msg="删除失败";
+		finally
+		{
+			conn.Close();
 		}
-		conn.Close();
 		Response.Write(msg);
 	}
 }

@@ -26,28 +26,39 @@ public partial class obmerex_zhigongxinxishanchu : System.Web.UI.Page
         sda_2.SelectCommand.Parameters.AddWithValue("@zhiwubianhao", Request["suoshuzhiwubianhao"] ?? "");
         DataSet ds_2 = new DataSet();
         sda_2.Fill(ds_2);
+        if (ds_1.Tables[0].Rows.Count == 0 || ds_2.Tables[0].Rows.Count == 0)
+        {
+            Response.Write("修改失败");
+            return;
+        }
 
         string sql_3 = "UPDATE obmerex_Tyuangongxinxi SET obmerex_yuangongxinxi_xingming=@xingming,obmerex_yuangongxinxi_xingbie=@xingbie,obmerex_yuangongxinxi_nianling=@nianling,obmerex_yuangongxinxi_bumen=@bumen,obmerex_yuangongxinxi_zhiwei=@zhiwei WHERE obmerex_yuangongxinxi_yuangongbianhao=@zhigonghao";
         string bumen = ds_1.Tables[0].Rows[0][0].ToString();
         string zhiwei = ds_2.Tables[0].Rows[0][0].ToString();
-        conn.Open();
-        SqlCommand comm = new SqlCommand(sql_3, conn);
-        comm.Parameters.AddWithValue("@xingming", Request["xingming"] ?? "");
-        comm.Parameters.AddWithValue("@xingbie", Request["xingbie"] ?? "");
-        comm.Parameters.AddWithValue("@nianling", Request["nianling"] ?? "");
-        comm.Parameters.AddWithValue("@bumen", bumen);
-        comm.Parameters.AddWithValue("@zhiwei", zhiwei);
-        comm.Parameters.AddWithValue("@zhigonghao", Request["zhigonghao"] ?? "");
         string xiugai;
-        if (comm.ExecuteNonQuery() > 0)
+        conn.Open();
+        try
         {
-            xiugai = "修改成功";
+            SqlCommand comm = new SqlCommand(sql_3, conn);
+            comm.Parameters.AddWithValue("@xingming", Request["xingming"] ?? "");
+            comm.Parameters.AddWithValue("@xingbie", Request["xingbie"] ?? "");
+            comm.Parameters.AddWithValue("@nianling", Request["nianling"] ?? "");
+            comm.Parameters.AddWithValue("@bumen", bumen);
+            comm.Parameters.AddWithValue("@zhiwei", zhiwei);
+            comm.Parameters.AddWithValue("@zhigonghao", Request["zhigonghao"] ?? "");
+            if (comm.ExecuteNonQuery() > 0)
+            {
+                xiugai = "修改成功";
+            }
+            else
+            {
+                xiugai = "修改失败";
+            }
         }
-        else
+        finally
         {
-            xiugai = "修改失败";
+            conn.Close();
         }
-        conn.Close();
         Response.Write(xiugai);
     }
 }
