@@ -49,6 +49,10 @@ public class obmerex_yuangongweilinggongzichaxun_fenye : System.Web.UI.Page, Sys
         sda.SelectCommand.Parameters.AddWithValue("@zhiwei", ds1.Tables[0].Rows[0][0].ToString());
         DataSet ds = new DataSet();
         sda.Fill(ds);
+        if (ds.Tables[0].Rows.Count == 0)
+        {
+            ds.Tables[0].Rows.Add(4);//未设置权限的职位按 4 级（职员）
+        }
         if (Convert.ToInt16(ds.Tables[0].Rows[0][0].ToString()) == 1)
         {
             short page = Convert.ToInt16(Request["yeshu"].ToString());//页数

@@ -37,6 +37,10 @@ public partial class obmerex_yuangonggerengongzichaxun : System.Web.UI.Page
         adapter2.SelectCommand.Parameters.AddWithValue("@zhiwei", ds1.Tables[0].Rows[0][0].ToString());
         DataSet ds2 = new DataSet();
         adapter2.Fill(ds2);
+        if (ds2.Tables[0].Rows.Count == 0)
+        {
+            ds2.Tables[0].Rows.Add(4);//未设置权限的职位按 4 级（职员）
+        }
 
         if (short.Parse(ds2.Tables[0].Rows[0][0].ToString()) == 1)
         {

@@ -36,6 +36,10 @@ public partial class obmerex_yuangongweilinggongzichaxun : System.Web.UI.Page
         adapter.SelectCommand.Parameters.AddWithValue("@zhiwei", dsq.Tables[0].Rows[0][0].ToString());
         DataSet ds = new DataSet();
         adapter.Fill(ds);
+        if (ds.Tables[0].Rows.Count == 0)
+        {
+            ds.Tables[0].Rows.Add(4);//未设置权限的职位按 4 级（职员）
+        }
 
 
         #region >>>>>>>>薪资发放查询<<<<<<<<<<<<

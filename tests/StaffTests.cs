@@ -42,6 +42,8 @@ public class StaffTests
         Assert.Equal("2", await Get("/Admin/obmerex_quanxian.aspx", denglu));
         Assert.Equal("删除成功", await Post("/fensalix/obmerex_quanxianshanchu.aspx", renshi, ("zhiweiming", b.zhiwei)));
         Assert.Equal("4", await Get("/Admin/obmerex_quanxian.aspx", denglu));
+        Assert.Contains("您的权限等级：4级", await Get("/fensalix/Default.aspx", denglu));
+        Assert.Contains("<td>" + b.zhigong + "</td>", await Get("/fensalix/obmerex_yuangongxinxichaxun.aspx?yeshu=1", denglu));
         Assert.Equal("删除失败", await Post("/fensalix/obmerex_quanxianshanchu.aspx", renshi, ("zhiweiming", b.zhiwei)));
     }
 

@@ -30,6 +30,10 @@ public partial class _Default : System.Web.UI.Page
 			Sqlda_quanxian.SelectCommand.Parameters.AddWithValue("@zhiwei", Sqlds_sel_userinfo.Tables[0].Rows[0][1].ToString());
 			DataSet Sqlds_quanxian = new DataSet();
 			Sqlda_quanxian.Fill(Sqlds_quanxian);
+			if (Sqlds_quanxian.Tables[0].Rows.Count == 0)
+			{
+				Sqlds_quanxian.Tables[0].Rows.Add(4);//未设置权限的职位按 4 级（职员）
+			}
 			user_info = "欢迎您："+HttpUtility.HtmlEncode(Sqlds_sel_userinfo.Tables[0].Rows[0][0].ToString())+"<br />您的权限等级："+Sqlds_quanxian.Tables[0].Rows[0][0]+"级<br />今天是"+System.DateTime.Now.Year.ToString()+"年"+System.DateTime.Now.Month.ToString()+"月"+System.DateTime.Now.Day.ToString()+"日"+Week()+"<br />祝您生活愉快！<a href='javascript:void(0)' onclick='anquantuichu()'>安全退出</a>";
 		}
 		string select = "select obmerex_yuangongxinxi_bianhao from dbo.obmerex_Tyuangongxinxi";

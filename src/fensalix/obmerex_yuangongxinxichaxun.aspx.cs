@@ -35,6 +35,10 @@ public partial class obmerex_yuangongxinxichaxun : System.Web.UI.Page
 		Sqlda_quanxian.SelectCommand.Parameters.AddWithValue("@zhiwei", Sqlds_sel_userinfo.Tables[0].Rows[0][0].ToString());
 		DataSet Sqlds_quanxian = new DataSet();
 		Sqlda_quanxian.Fill(Sqlds_quanxian);
+		if (Sqlds_quanxian.Tables[0].Rows.Count == 0)
+		{
+			Sqlds_quanxian.Tables[0].Rows.Add(4);//未设置权限的职位按 4 级（职员）
+		}
 		if(short.Parse(Sqlds_quanxian.Tables[0].Rows[0][0].ToString())==1)
 		{
 			int dangqianye = short.Parse(Request["yeshu"].ToString());

@@ -35,6 +35,10 @@ public partial class obmerex_yuangonglishigongzichaxun_fenye : System.Web.UI.Pag
         sda.SelectCommand.Parameters.AddWithValue("@zhiwei", ds_bumen.Tables[0].Rows[0][0].ToString());
         DataSet ds = new DataSet();
         sda.Fill(ds);
+        if (ds.Tables[0].Rows.Count == 0)
+        {
+            ds.Tables[0].Rows.Add(4);//未设置权限的职位按 4 级（职员）
+        }
 
         if (short.Parse(ds.Tables[0].Rows[0][0].ToString()) == 1)//人事员权限
         {
