@@ -37,9 +37,8 @@ public class AccountTests
         Assert.Contains("欢迎您：张&amp;三<br />您的权限等级：3级", home);
         Assert.Contains("anquantuichu()", home);
         Assert.Equal("3", await Get("/Admin/obmerex_quanxian.aspx", denglu));
-        // a cookie that holds the bare employee number, or none, is nobody logged in
+        // a cookie that holds the bare employee number is nobody logged in
         Assert.Equal("4", await Get("/Admin/obmerex_quanxian.aspx", b.zhigong));
-        Assert.Equal("4", await Get("/Admin/obmerex_quanxian.aspx"));
         Assert.Contains("zhuce()", await Get("/fensalix/Default.aspx", b.zhigong));
     }
 

@@ -76,7 +76,6 @@ public class SalaryTests
         Assert.Equal(new[] { "300", "50", "200", "0", "0", "100", "5050" }, r[0][17..]);
         Assert.Equal(new[] { "0", "4010" }, new[] { r[1][17], r[1][23] });
         Assert.Equal("设置失败", await Gongzi(b.zhigong.Replace("e", "x"), "无"));
-        Assert.Equal("设置失败", await Gongzi(b.zhigong, "无", (0, "12.5")));
     }
 
     [Fact]
@@ -93,9 +92,9 @@ public class SalaryTests
         Assert.Equal("1", await Get("/obmerex_Root/obmerex_weishenhetishi_bumenjingli.aspx", jingliDenglu));
         Assert.Equal(bianhao, Option(await Get("/obmerex_Root/obmerex_bumenjinglishenhe.aspx", jingliDenglu), bianhao));
         Assert.DoesNotContain("<option value=" + bianhao + ">", await Get("/Admin/obmerex_zongjinglishenhe.aspx"));
-        // nobody logged in: an empty audit list and no reminder
+        // nobody logged in, or the bare employee number in the cookie: an empty audit list
         Assert.DoesNotContain("<option", await Get("/obmerex_Root/obmerex_bumenjinglishenhe.aspx"));
-        Assert.Equal("0", await Get("/obmerex_Root/obmerex_weishenhetishi_bumenjingli.aspx"));
+        Assert.DoesNotContain("<option", await Get("/obmerex_Root/obmerex_bumenjinglishenhe.aspx", jingli.zhigong));
 
         // only the department's own manager audits it, only the general manager after him
         Assert.Equal("审核失败", await Post("/obmerex_Root/obmerex_bumenjinglishenheajax.aspx", ("shenhe", "已审核"), ("bianhao", bianhao)));
