@@ -2,36 +2,20 @@ using System;
 using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
-using System.Security.Permissions;
 using System.Web;
-using System.Web.Caching;
-using System.Web.Profile;
 using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using System.Web.SessionState;
 
-public class obmerex_yuangongweilinggongzichaxun_fenye : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
+public partial class obmerex_yuangongweilinggongzichaxun_fenye : System.Web.UI.Page
 {
     private SqlConnection conn = new SqlConnection(ConfigurationManager.ConnectionStrings["ConnectionString"].ConnectionString);
     public string yuangongweilinggongzi;
     public int jiye;//总共多少页
     public string yeshu;//页数
     public int tiaoshu;
-    protected System.Web.Profile.DefaultProfile Profile
-    {
-        get { return ((System.Web.Profile.DefaultProfile)(this.Context.Profile)); }
-    }
-
-    protected System.Web.HttpApplication ApplicationInstance
-    {
-        get
-        {
-            return this.Context.ApplicationInstance;
-        }
-    }
     protected void Page_Load(object sender, EventArgs e)
     {
         String sql1 = "select obmerex_yuangongxinxi_zhiwei,obmerex_yuangongxinxi_bumen from dbo.obmerex_Tyuangongxinxi where obmerex_yuangongxinxi_yuangongbianhao=@yuangongbianhao";
