@@ -8,8 +8,8 @@ public class AccountTests
     {
         var b = await Bumen(4);
         Assert.Equal("注册成功", await Post("/Admin/obmerex_reg.aspx", ("zhigongbianhao", b.zhigong), ("mima", "mima1")));
-        Assert.Equal("登录成功", await Post("/15___/login.aspx", ("zhigongbianhao", b.zhigong), ("mima", "mima1")));
-        Assert.Equal("登录失败", await Post("/15___/login.aspx", ("zhigongbianhao", b.zhigong), ("mima", "mima2")));
+        Assert.Equal("登录成功", await Post("/login.aspx", ("zhigongbianhao", b.zhigong), ("mima", "mima1")));
+        Assert.Equal("登录失败", await Post("/login.aspx", ("zhigongbianhao", b.zhigong), ("mima", "mima2")));
         // the password is kept only as a salted hash
         Assert.Equal(0, Db("SELECT COUNT(*) FROM obmerex_Tyonghu WHERE obmerex_yonghu_mima='mima1'"));
         Assert.Equal(1, Db("SELECT COUNT(*) FROM obmerex_Tyonghu WHERE obmerex_yonghu_yuangongbianhao='" + b.zhigong + "'"));
@@ -49,7 +49,7 @@ public class AccountTests
         string denglu = await Denglu(b.zhigong, "jiu");
         Assert.Equal("原密码错误", await Post("/Admin/updmima.aspx", denglu, ("yuanmima", "cuo"), ("xinmima", "xin")));
         Assert.Equal("修改成功", await Post("/Admin/updmima.aspx", denglu, ("yuanmima", "jiu"), ("xinmima", "xin")));
-        Assert.Equal("登录成功", await Post("/15___/login.aspx", ("zhigongbianhao", b.zhigong), ("mima", "xin")));
+        Assert.Equal("登录成功", await Post("/login.aspx", ("zhigongbianhao", b.zhigong), ("mima", "xin")));
     }
 
     [Fact]
@@ -59,7 +59,7 @@ public class AccountTests
         await Post("/Admin/obmerex_reg.aspx", ("zhigongbianhao", b.zhigong), ("mima", "wang"));
         Assert.Equal(b.zhigong, Option(await Get("/fensalix/obmerex_mimachongzhi.aspx"), b.zhigong));
         Assert.Equal("重置成功", await Post("/Admin/obmerex_yuangongmimachongzhiajax.aspx", ("zhigonghao", b.zhigong)));
-        Assert.Equal("登录成功", await Post("/15___/login.aspx", ("zhigongbianhao", b.zhigong), ("mima", "123456")));
+        Assert.Equal("登录成功", await Post("/login.aspx", ("zhigongbianhao", b.zhigong), ("mima", "123456")));
         Assert.Equal("重置失败", await Post("/Admin/obmerex_yuangongmimachongzhiajax.aspx", ("zhigonghao", Unique("nobody"))));
     }
 
@@ -70,7 +70,7 @@ public class AccountTests
         await Post("/Admin/obmerex_reg.aspx", ("zhigongbianhao", b.zhigong), ("mima", "m"));
         Option(await Get("/obmerex_Root/obmerex_del_user.aspx"), b.zhigong);
         Assert.Equal("删除成功", await Post("/obmerex_Root/obmerex_yonghushanchu.aspx", ("zhigonghao", b.zhigong)));
-        Assert.Equal("登录失败", await Post("/15___/login.aspx", ("zhigongbianhao", b.zhigong), ("mima", "m")));
+        Assert.Equal("登录失败", await Post("/login.aspx", ("zhigongbianhao", b.zhigong), ("mima", "m")));
         Assert.Equal("删除失败", await Post("/obmerex_Root/obmerex_yonghushanchu.aspx", ("zhigonghao", b.zhigong)));
     }
 }

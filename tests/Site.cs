@@ -40,7 +40,7 @@ public static class Site
     public static async Task<string> Denglu(string zhigong, string mima = "m")
     {
         await Post("/Admin/obmerex_reg.aspx", ("zhigongbianhao", zhigong), ("mima", mima));
-        var res = await Send("/15___/login.aspx", null, ("zhigongbianhao", zhigong), ("mima", mima));
+        var res = await Send("/login.aspx", null, ("zhigongbianhao", zhigong), ("mima", mima));
         Assert.Equal("登录成功", await res.Content.ReadAsStringAsync());
         var cookie = res.Headers.GetValues("Set-Cookie").Select(c => Regex.Match(c, "^zhigongbianhao=([^;]+)")).First(m => m.Success);
         return cookie.Groups[1].Value;

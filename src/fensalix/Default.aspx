@@ -27,7 +27,7 @@
 <li><a href="/Admin/obmerex_selall_yuangongxinxi.aspx">职工信息查询</a></li>
 <li><a href="/Admin/obmerex_add_quanxian.aspx">设置职位权限</a></li>
 <li><a href="/obmerex_Root/obmerex_del_quanxian.aspx">删除职位权限</a></li>
-<li><a href="/15___/10______/obmerex_gongzileixing.aspx">添加工资类型</a></li>
+<li><a href="/obmerex_gongzileixing.aspx">添加工资类型</a></li>
 <li><a href="/Admin/jibengongzishezhi.aspx">基本工资设置</a></li>
 <li><a href="/obmerex_gongzitongji/obmerex_gongzitongji/obmerex_add_jierijiangjin.aspx">节日奖金</a></li>
 <li><a href="/Admin/obmerex_yuangonggongzishezhi.aspx">员工工资设置</a></li>
@@ -42,7 +42,7 @@
 <p id="jieguo"></p>
 <script>
 function denglu() {
-    ajax('/15___/login.aspx', { zhigongbianhao: $('zhigongbianhao').value, mima: $('mima').value }, function (t) {
+    ajax('/login.aspx', { zhigongbianhao: $('zhigongbianhao').value, mima: $('mima').value }, function (t) {
         if (t == '登录成功') location.reload();
         else show(t);
     });
