@@ -67,7 +67,7 @@ http {
 CONF
   /usr/sbin/nginx -c "$run/nginx.conf"
   wait_port $web_port
-  echo "home page: http://127.0.0.1:$web_port/fensalix/Default.aspx"
+  echo "home page: http://127.0.0.1:$web_port/Default.aspx"
 }
 
 stop() {

@@ -28,18 +28,18 @@ public class AccountTests
     public async Task Home_greets_the_logged_in_user_and_counts_employees()
     {
         var b = await Bumen(3, "张&三");
-        var home = await Get("/fensalix/Default.aspx");
+        var home = await Get("/Default.aspx");
         Assert.Contains("zhuce()", home);
         Assert.Matches("<span id=\"yuangongshu\">[1-9][0-9]*</span>", home);
         string denglu = await Denglu(b.zhigong);
         Assert.NotEqual(b.zhigong, denglu);
-        home = await Get("/fensalix/Default.aspx", denglu);
+        home = await Get("/Default.aspx", denglu);
         Assert.Contains("欢迎您：张&amp;三<br />您的权限等级：3级", home);
         Assert.Contains("anquantuichu()", home);
         Assert.Equal("3", await Get("/Admin/obmerex_quanxian.aspx", denglu));
         // a cookie that holds the bare employee number is nobody logged in
         Assert.Equal("4", await Get("/Admin/obmerex_quanxian.aspx", b.zhigong));
-        Assert.Contains("zhuce()", await Get("/fensalix/Default.aspx", b.zhigong));
+        Assert.Contains("zhuce()", await Get("/Default.aspx", b.zhigong));
     }
 
     [Fact]
@@ -57,7 +57,7 @@ public class AccountTests
     {
         var b = await Bumen(4);
         await Post("/Admin/obmerex_reg.aspx", ("zhigongbianhao", b.zhigong), ("mima", "wang"));
-        Assert.Equal(b.zhigong, Option(await Get("/fensalix/obmerex_mimachongzhi.aspx"), b.zhigong));
+        Assert.Equal(b.zhigong, Option(await Get("/obmerex_mimachongzhi.aspx"), b.zhigong));
         Assert.Equal("重置成功", await Post("/Admin/obmerex_yuangongmimachongzhiajax.aspx", ("zhigonghao", b.zhigong)));
         Assert.Equal("登录成功", await Post("/login.aspx", ("zhigongbianhao", b.zhigong), ("mima", "123456")));
         Assert.Equal("重置失败", await Post("/Admin/obmerex_yuangongmimachongzhiajax.aspx", ("zhigonghao", Unique("nobody"))));

@@ -71,13 +71,13 @@ public static class Site
 
     public static async Task<string> Zhiwei(string bumenbianhao, string zhiweiming)
     {
-        Assert.Equal("添加成功", await Post("/fensalix/obmerex_zhiweitianjia.aspx", ("bumenbianhao", bumenbianhao), ("zhiweiming", zhiweiming)));
+        Assert.Equal("添加成功", await Post("/obmerex_zhiweitianjia.aspx", ("bumenbianhao", bumenbianhao), ("zhiweiming", zhiweiming)));
         return Option(await Get("/obmerex_Root/obmerex_suoshuzhiwu_xiala.aspx?suoshubumenbianhao=" + bumenbianhao), zhiweiming);
     }
 
     public static async Task Zhigong(string zhigonghao, string bumenbianhao, string zhiwubianhao, string xingming = "测试员")
     {
-        Assert.Equal("添加成功", await Post("/fensalix/obmerex_zhigongxinxitianjia.aspx", ("zhigonghao", zhigonghao), ("xingming", xingming),
+        Assert.Equal("添加成功", await Post("/obmerex_zhigongxinxitianjia.aspx", ("zhigonghao", zhigonghao), ("xingming", xingming),
             ("xingbie", "女"), ("nianling", "28"), ("suozaibumen", bumenbianhao), ("suoshuzhiwu", zhiwubianhao)));
     }
 

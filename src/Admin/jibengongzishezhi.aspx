@@ -4,7 +4,7 @@
 <head><meta charset="utf-8" /><title>基本工资设置</title><script src="/js/site.js"></script></head>
 <body>
 <h2>基本工资设置</h2>
-<p><a href="/fensalix/Default.aspx">返回首页</a></p>
+<p><a href="/Default.aspx">返回首页</a></p>
 <ul id="shuchu"><%=shuchu %></ul>
 <p style="clear:both"><button id="shezhi" onclick="shezhi()">设置</button></p>
 <script>

@@ -4,10 +4,10 @@
 <head><meta charset="utf-8" /><title>职工信息查询</title><script src="/js/site.js"></script></head>
 <body>
 <h2>职工信息查询</h2>
-<p><a href="/fensalix/Default.aspx">返回首页</a></p>
+<p><a href="/Default.aspx">返回首页</a></p>
 <div id="yuangongxinxi"></div>
 <script>
-function sel_yuangonginfo(n) { load("yuangongxinxi", "/fensalix/obmerex_yuangongxinxichaxun.aspx?yeshu=" + n); }
+function sel_yuangonginfo(n) { load("yuangongxinxi", "/obmerex_yuangongxinxichaxun.aspx?yeshu=" + n); }
 sel_yuangonginfo(1);
 </script>
 <p id="jieguo"></p>

@@ -4,7 +4,7 @@
 <head><meta charset="utf-8" /><title>工资信息</title><script src="/js/site.js"></script></head>
 <body>
 <h2>工资信息</h2>
-<p><a href="/fensalix/Default.aspx">返回首页</a></p>
+<p><a href="/Default.aspx">返回首页</a></p>
 <h3>未领工资</h3>
 <div id="weiling"></div>
 <h3>已领工资</h3>

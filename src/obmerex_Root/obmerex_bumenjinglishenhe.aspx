@@ -4,7 +4,7 @@
 <head><meta charset="utf-8" /><title>部门经理审核</title><script src="/js/site.js"></script></head>
 <body>
 <h2>部门经理审核</h2>
-<p><a href="/fensalix/Default.aspx">返回首页</a></p>
+<p><a href="/Default.aspx">返回首页</a></p>
 <table border="1"><thead class="biaotou"></thead><tbody><%=bumenshenhebiao %></tbody></table>
 <p>编号 <select id="bianhao"><%=bumenshenhebianhao %></select> <button id="shenhe" onclick="shenhe()">审核</button></p>
 <script>

@@ -4,7 +4,7 @@
 <head><meta charset="utf-8" /><title>删除账户</title><script src="/js/site.js"></script></head>
 <body>
 <h2>删除账户</h2>
-<p><a href="/fensalix/Default.aspx">返回首页</a></p>
+<p><a href="/Default.aspx">返回首页</a></p>
 <p>职工号 <select id="zhigonghao"><%=sel_user %></select> <button id="shanchu" onclick="shanchu()">删除</button></p>
 <script>
 function shanchu() { ajax("/obmerex_Root/obmerex_yonghushanchu.aspx", { zhigonghao: $("zhigonghao").value }, show); }

@@ -4,7 +4,7 @@
 <head><meta charset="utf-8" /><title>节日奖金</title><script src="/js/site.js"></script></head>
 <body>
 <h2>节日奖金</h2>
-<p><a href="/fensalix/Default.aspx">返回首页</a></p>
+<p><a href="/Default.aspx">返回首页</a></p>
 <p>节日 <input id="jieriming" /> 奖金数 <input id="jiangjinshu" /> <button id="tianjia" onclick="tianjia()">添加</button></p>
 <p>节日奖金总计：<span id="zongji"></span></p>
 <script>

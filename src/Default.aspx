@@ -17,12 +17,12 @@
 <p>原密码 <input id="yuanmima" type="password" /> 新密码 <input id="xinmima" type="password" /> <button id="xiugai" onclick="xiugaimima()">修改</button></p>
 <h3>菜单</h3>
 <ul>
-<li><a href="/fensalix/obmerex_mimachongzhi.aspx">重置密码</a></li>
+<li><a href="/obmerex_mimachongzhi.aspx">重置密码</a></li>
 <li><a href="/obmerex_Root/obmerex_del_user.aspx">删除账户</a></li>
-<li><a href="/fensalix/obmerex_add_bumen.aspx">添加部门</a></li>
+<li><a href="/obmerex_add_bumen.aspx">添加部门</a></li>
 <li><a href="/Admin/obmerex_add_zhiwei.aspx">添加职位</a></li>
 <li><a href="/Admin/obmerex_del_zhiwei.aspx">删除职位</a></li>
-<li><a href="/fensalix/obmerex_add_yonghuxinxi.aspx">添加职工</a></li>
+<li><a href="/obmerex_add_yonghuxinxi.aspx">添加职工</a></li>
 <li><a href="/obmerex_Root/obmerex_upd_zhigongxinxi.aspx">修改职工信息</a></li>
 <li><a href="/Admin/obmerex_selall_yuangongxinxi.aspx">职工信息查询</a></li>
 <li><a href="/Admin/obmerex_add_quanxian.aspx">设置职位权限</a></li>
